@@ -1143,7 +1143,7 @@ namespace Torvavik
                                 //This is a RAW image! It is encoded in Bayer pattern
                                 DCRaw converter = new DCRaw(new DCRawOptions
                                 {
-                                    Format = Format.TIFF,
+                                    Format = Format.Tiff,
                                     DCRawPath = executionpath + "equalizer/dcraw.exe"
                                 });
                                 var resultRaw = converter.Convert(filenameraw);
