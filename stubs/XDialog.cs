@@ -15,7 +15,7 @@ namespace xDialog
             return MessageBox.Show(text);
         }
 
-        public static DialogResult Show(string text, string caption, Buttons buttons, Icon icon, AnimateStyle style)
+        public static DialogResult Show(string text, string caption, Buttons buttons, Icon icon, AnimateStyle style = AnimateStyle.FadeIn)
         {
             return MessageBox.Show(text, caption, buttons == Buttons.YesNo ? MessageBoxButtons.YesNo : MessageBoxButtons.OK);
         }

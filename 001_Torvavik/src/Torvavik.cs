@@ -247,7 +247,7 @@ namespace Torvavik
         /// Draws the source rectangle onto a new bitmap. By default the destination starts at the
         /// origin with the source's size, so the result is exactly the cropped area.
         /// </summary>
-        private static Bitmap CropImage(Image originalImage, Rectangle sourceRectangle, Rectangle? destinationRectangle = null)
+        public static Bitmap CropImage(Image originalImage, Rectangle sourceRectangle, Rectangle? destinationRectangle = null)
         {
             if (!destinationRectangle.HasValue)
             {
@@ -283,7 +283,7 @@ namespace Torvavik
         /// orientation to normal. Any failure is swallowed, so callers report success even when the
         /// metadata step did not happen.
         /// </summary>
-        private static void WriteNewDescriptionInImage(string Filename, string encoder, PropertyItem[] PropertyItems)
+        public static void WriteNewDescriptionInImage(string Filename, string encoder, PropertyItem[] PropertyItems)
         {
             bool keeptempfile = false;
             // keepTempFile also decides whether the intermediate ".temp" copy survives.

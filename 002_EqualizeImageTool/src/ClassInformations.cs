@@ -80,11 +80,5 @@ namespace EqualizeImageTool
         public int deblurSize { get; set; } = 80;
     }
 
-    /// <summary>
-    /// Names cover qualities 75 through 100 in steps of one, so A75 has ordinal 0 and A100 has
-    /// ordinal 25.
-    /// </summary>
-    public enum EncodingType { A75, A76, A77, A78, A79, A80, A81, A82, A83, A84, A85, A86, A87, A88, A89, A90, A91, A92, A93, A94, A95, A96, A97, A98, A99, A100 }
-
 
 }

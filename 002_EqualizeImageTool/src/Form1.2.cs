@@ -485,7 +485,7 @@ namespace EqualizeImageTool
                     pictureBox1.Image = TEMP_FILE;
 
                     // get the rectangle
-                    Rectangle imageRect = (Rectangle)typeof(PictureBox).GetProperty("ImageRectangle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty).GetValue(pictureBox1, null);
+                    Rectangle imageRect = GetImageRectangle();
                     XR1 = imageRect.X;
                     YR1 = imageRect.Y;
                     WR1 = imageRect.Width;

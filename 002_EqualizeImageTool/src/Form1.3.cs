@@ -5,11 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
-using FileDlgExtenders;
 using System.Drawing.Drawing2D;
 using Imazen.WebP;
 using RestSharp;
-using ImageFormats.Photoshop;
 using ImageResizer;
 
 namespace EqualizeImageTool

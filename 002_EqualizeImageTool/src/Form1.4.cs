@@ -336,7 +336,7 @@ namespace EqualizeImageTool
                 // drawn inside the control; the R1 fields store that rectangle for later
                 // coordinate mapping. It must run after the new image is assigned so it reflects
                 // the new size.
-                var result1 = (Rectangle)typeof(PictureBox).GetProperty("ImageRectangle", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetProperty).GetValue(pictureBox1, null);
+                var result1 = GetImageRectangle();
                 XR1 = result1.X;
                 YR1 = result1.Y;
                 WR1 = result1.Width;

@@ -177,7 +177,7 @@ namespace EqualizeImageTool
                                     BindingFlags.Instance |
                                     BindingFlags.GetProperty);
 
-                                Rectangle imageRect = (Rectangle)info.GetValue(pictureBox1, null);
+                                Rectangle imageRect = GetImageRectangle();
 
                                 // XR1, YR1, WR1 and HR1 store the displayed image area for use by
                                 // other crop code. They are refreshed here because the layout may
@@ -346,6 +346,7 @@ namespace EqualizeImageTool
 
             if (pictureBox1.Image != null)
             {
+                KeepImagesTurnable();
                 int imagetype = 0;
                 // Reference comparison finds out which enhanced version is on screen before
                 // rotating, so the other version can be rotated too. This keeps both in the same
@@ -410,7 +411,7 @@ namespace EqualizeImageTool
            BindingFlags.Instance |
            BindingFlags.GetProperty);
 
-                Rectangle ima = (Rectangle)info.GetValue(pictureBox1, null);
+                Rectangle ima = GetImageRectangle();
 
                 XR1 = ima.X;
                 YR1 = ima.Y;

@@ -153,6 +153,7 @@ namespace EqualizeImageTool
         {
             if (this.pictureBox1.Image != null)
             {
+                KeepImagesTurnable();
                 // 0 means the box shows neither filtered version, for example the original photo.
                 // In that case no other version is flipped, so the two filtered versions keep
                 // matching each other.
@@ -201,7 +202,7 @@ namespace EqualizeImageTool
                 // it gives the area the image occupies inside the control after zoom and
                 // letterboxing. If a framework version lacks this non-public property, GetProperty
                 // returns null and the GetValue call throws.
-                Rectangle rect = (Rectangle)typeof(PictureBox).GetProperty("ImageRectangle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty).GetValue(this.pictureBox1);
+                Rectangle rect = GetImageRectangle();
                 // The displayed image rectangle is stored so that later crop selection works in
                 // the coordinates of the flipped image rather than the old layout.
                 this.XR1 = rect.X;
@@ -224,6 +225,7 @@ namespace EqualizeImageTool
         {
             if (this.pictureBox1.Image != null)
             {
+                KeepImagesTurnable();
                 int type = 0;
                 if (pictureBox1.Image == this.filteredImage)
                 {
@@ -264,7 +266,7 @@ namespace EqualizeImageTool
                 // Clearing the crop here and then reading the image rectangle again follows the
                 // same order, and for the same reasons, as the vertical flip handler.
                 removeCrop();
-                Rectangle rect = (Rectangle)typeof(PictureBox).GetProperty("ImageRectangle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty).GetValue(this.pictureBox1);
+                Rectangle rect = GetImageRectangle();
                 this.XR1 = rect.X;
                 this.YR1 = rect.Y;
                 this.WR1 = rect.Width;

@@ -14,6 +14,7 @@ using System.Globalization;
 using System.Threading;
 using Cropper;
 using ImageResizer;
+using static Torvavik.Torvavik;
 using Point = System.Drawing.Point;
 
 namespace EqualizeImageTool
@@ -88,7 +89,7 @@ namespace EqualizeImageTool
                 {
                     try
                     {
-                        string urlAuth = "https://www.torvavik.example";
+                        string urlAuth = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["deblurServiceUrl"]) ? "https://www.torvavik.example" : ConfigurationManager.AppSettings["deblurServiceUrl"].Trim();
                         string postAuth = "api/TorvaVik/DranerexUpload";
                         var client4 = new RestClient(urlAuth);                 
                         RestRequest request4 = new RestRequest(postAuth, Method.POST, DataFormat.Xml);
@@ -189,7 +190,7 @@ namespace EqualizeImageTool
                             // non-public ImageRectangle property, read by reflection, gives the
                             // area where the zoomed image is actually drawn, so the selection can
                             // be mapped onto the picture.
-                            var ImageRectangle = typeof(PictureBox).GetProperty("ImageRectangle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty).GetValue(pictureBox1, null);
+                            var ImageRectangle = GetImageRectangle();
                             Rectangle bounds = (Rectangle)ImageRectangle;
                             XR1 = bounds.X;
                             YR1 = bounds.Y;
@@ -522,7 +523,7 @@ namespace EqualizeImageTool
                 bool iscompleteimage2 = false;
                 if (rect != null)
                 {               
-                    var ImageRectangle = typeof(PictureBox).GetProperty("ImageRectangle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty).GetValue(pictureBox1, null);
+                    var ImageRectangle = GetImageRectangle();
                     Rectangle bounds = (Rectangle)ImageRectangle;
                     XR1 = bounds.X;
                     YR1 = bounds.Y;

@@ -351,7 +351,7 @@ namespace EqualizeImageTool
                             // reflection. It gives where and how large the image is drawn inside
                             // the control, which is needed to map the selection back to image
                             // pixels.
-                            Rectangle rectangle = (Rectangle)(typeof(PictureBox)).GetProperty("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.GetProperty).GetValue(pictureBox1, null);
+                            Rectangle rectangle = form1.GetImageRectangle();
                             //centered position
                             int xShift = rectangle.X;
                             int yShift = rectangle.Y;

@@ -1,8 +1,6 @@
 namespace EqualizeImageTool;
 
-using FormMover;
 using ImageResizer;
-using ImageResizer.Configuration.Issues;
 using System;
 using System.Configuration;
 using System.Diagnostics;
@@ -429,12 +427,7 @@ public partial class Form1 : Form
 
 			// ImageRectangle is a non-public PictureBox property; it gives where the zoomed image
 			// sits, which XR1..HR1 store for later use.
-			System.Drawing.Rectangle r = (System.Drawing.Rectangle)typeof(PictureBox)
-				 .GetProperty("ImageRectangle",
-				 System.Reflection.BindingFlags.Instance
-				 | System.Reflection.BindingFlags.NonPublic
-				 | System.Reflection.BindingFlags.GetProperty)
-				 .GetValue(pictureBox1, null);
+			System.Drawing.Rectangle r = GetImageRectangle();
 
 			XR1 = r.X;
 			YR1 = r.Y;
@@ -848,4 +841,199 @@ public partial class Form1 : Form
 		o.Opacity = 0; //make fully invisible      
 	}
 
+	public Cropper.CropRectangle rect;
+	private int XR1;
+	private int YR1;
+	private int WR1;
+	private int HR1;
+	private bool isApply;
+	private string actual = "first";
+	private bool secondApply;
+	private Image filteredImage;
+	private Image filteredSecondImage;
+	private int rotation;
+	private int flipx;
+	private int flipy;
+	private int processId = -1;
+	public AbortableBackgroundWorker backgroundWorker2;
+	private AbortableBackgroundWorker backgroundWorker3;
+	public bool ProcUrl;
+	private bool ProcFile;
+
+	public Form1()
+	{
+		InitializeComponent();
+	}
+
+	/// <summary>
+	/// Version 1 of the preview: the library's Filter runs the whole pipeline on the same
+	/// 1400-pixel working copy SecondApply uses, into a BMP in the temp folder.
+	/// </summary>
+	private bool FirstApply()
+	{
+		try
+		{
+			this.BeginInvoke(new MethodInvoker(() =>
+			{
+				Cursor.Current = Cursors.WaitCursor;
+			}));
+			Application.UseWaitCursor = true;
+
+			string separator = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["Separator"]) ? "/" : ConfigurationManager.AppSettings["Separator"].Trim();
+			string app_path = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + separator + "TorvaVikTemp";
+			string parentDirectoryTool = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["TempPath"]) ? app_path : ConfigurationManager.AppSettings["TempPath"].Trim();
+			bool denoisePro = false;
+			bool.TryParse(ConfigurationManager.AppSettings["denoisePro"], out denoisePro);
+			int deblurPro = 0;
+			int.TryParse(ConfigurationManager.AppSettings["deblurPro"], out deblurPro);
+
+			int sharpv = radioButtonMedium.Checked ? 2 : radioButtonHigh.Checked ? 3 : 1;
+			int autolevelsMode = radioButtonAutolevels2.Checked ? 2 : radioButtonAutolevels3.Checked ? 3 : radioButtonAutolevels4.Checked ? 4 : 1;
+
+			// Filter writes "<output>_vers1.bmp"; EXIF orientation, rotation and flips go before the resize.
+			string firstFile = parentDirectoryTool + separator + Path.GetFileNameWithoutExtension(openFile.FileName) + "first";
+			Torvavik.Torvavik.Filter(openFile.FileName, firstFile + ".bmp", 1, rotation, true, 1400, denoisecheck.Checked, redeyecheckbox.Checked, (double)numericUpDownRedEyes.Value,
+				equalizeHDR.Checked, (double)numericUpDownShadow.Value, autolevel.Checked, (double)numericUpDownAutoLevel.Value, sharpchk.Checked, sharpv, manualChk.Checked,
+				(double)huenumericUpDown.Value, (double)satnumericUpDown.Value, (double)brightnumericUpDown.Value, (double)contUpDown.Value, checkBoxgamma.Checked, checkBoxHighlight.Checked,
+				(int)numericUpDownHighLight.Value, (int)numericUpDownHighlight2.Value, autolevelsMode, radioButtonSharp1.Checked ? 1 : 2, checkBoxDeblur.Checked, (int)numericUpDownDeblur.Value, 80,
+				true, flipx, flipy, 0, 0, 0, 0, 94, "", "", denoisePro, deblurPro);
+
+			using (FileStream firstStream = new FileStream(firstFile + "_vers1.bmp", FileMode.Open, FileAccess.Read))
+			{
+				// A 32-bit copy: under Mono, rotating a 24-bit bitmap that has been drawn crashes libgdiplus.
+				filteredImage = new Bitmap(Image.FromStream(firstStream));
+			}
+
+			isApply = true;
+			actual = "first";
+
+			this.BeginInvoke(new MethodInvoker(() =>
+			{
+				if (radioButtonIta.Checked)
+				{
+					label5.Text = "Il risultato della foto salvata potrebbe essere migliore dell'anteprima mostrata. Tieni premuto il mouse sulla foto per vedere la foto originale e lascialo per quella filtrata";
+				}
+				else
+				{
+					label5.Text = "Saved photo result could be better of shown preview. Hold down mouse on the photo to see the original photo and leave it for the filtered one";
+				}
+			}));
+
+			try
+			{
+				File.Delete(firstFile + "_vers1.bmp");
+			}
+			catch (Exception exp)
+			{
+
+			}
+			return true;
+		}
+		catch (Exception exc)
+		{
+			this.BeginInvoke(new MethodInvoker(() =>
+			{
+				Cursor.Current = Cursors.Default;
+			}));
+			Application.UseWaitCursor = false;
+			if (exc.Message != "Thread was being aborted.")
+			{
+				if (radioButtonIta.Checked)
+					xDialog.MsgBox.Show("Errore durante l'elaborazione dell'immagine." + exc.Message, "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
+				else
+					xDialog.MsgBox.Show("Error while processing image." + exc.Message, "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
+			}
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// "default" caps the longer side at size, "width" and "height" scale that side to size; the
+	/// result is always padded to even dimensions.
+	/// </summary>
+	private Image ImageResizer(Image image, int size, string mode)
+	{
+		bool byHeight = mode == "height" || (mode == "default" && image.Height > image.Width);
+		Image resized = image;
+		if (mode != "default" || (byHeight ? image.Height : image.Width) > size)
+		{
+			resized = global::ImageResizer.ImageBuilder.Current.Build(image, new ResizeSettings((byHeight ? "height=" : "width=") + size));
+		}
+		int width = resized.Width;
+		if (width % 2 != 0)
+			width++;
+		int height = resized.Height;
+		if (height % 2 != 0)
+			height++;
+		Bitmap evenImage = new Bitmap(width, height);
+		using (Graphics graphics = Graphics.FromImage(evenImage))
+		{
+			graphics.DrawImage(resized, 0, 0, width, height);
+		}
+		return evenImage;
+	}
+
+	public int MyRound(double value)
+	{
+		return (int)Math.Round(value, MidpointRounding.AwayFromZero);
+	}
+
+	private void removeCrop()
+	{
+		if (rect != null)
+		{
+			rect.Detach();
+			rect = null;
+		}
+	}
+
+	private void CopyRegionIntoImage(Bitmap srcBitmap, Rectangle srcRegion, ref Bitmap destBitmap, Rectangle destRegion)
+	{
+		using (Graphics graphics = Graphics.FromImage(destBitmap))
+		{
+			graphics.DrawImage(srcBitmap, destRegion, srcRegion, GraphicsUnit.Pixel);
+		}
+	}
+
+	/// <summary>
+	/// Where the image sits in pictureBox1 under SizeMode.Zoom (scaled to fit, centred), as
+	/// PictureBox computes it; Mono's PictureBox has no ImageRectangle to read.
+	/// </summary>
+	public Rectangle GetImageRectangle()
+	{
+		Rectangle client = pictureBox1.ClientRectangle;
+		Image image = pictureBox1.Image;
+		if (image == null || image.Width == 0 || image.Height == 0)
+		{
+			return client;
+		}
+		float scale = Math.Min((float)client.Width / image.Width, (float)client.Height / image.Height);
+		int width = (int)(image.Width * scale);
+		int height = (int)(image.Height * scale);
+		return new Rectangle((client.Width - width) / 2, (client.Height - height) / 2, width, height);
+	}
+
+	/// <summary>
+	/// libgdiplus crashes turning a 24-bit image that has been drawn, so the shown image and the
+	/// two versions become 32-bit copies (once) before a rotation or flip, keeping which is shown.
+	/// </summary>
+	private void KeepImagesTurnable()
+	{
+		bool first = pictureBox1.Image == filteredImage;
+		bool second = pictureBox1.Image == filteredSecondImage;
+		if (filteredImage != null && filteredImage.PixelFormat != PixelFormat.Format32bppArgb)
+		{
+			filteredImage = new Bitmap(filteredImage);
+		}
+		if (filteredSecondImage != null && filteredSecondImage.PixelFormat != PixelFormat.Format32bppArgb)
+		{
+			filteredSecondImage = new Bitmap(filteredSecondImage);
+		}
+		pictureBox1.Image = first ? filteredImage : second ? filteredSecondImage : pictureBox1.Image.PixelFormat == PixelFormat.Format32bppArgb ? pictureBox1.Image : new Bitmap(pictureBox1.Image);
+	}
+
+	private void backgroundWorker3_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+	{
+		backgroundWorker2_RunWorkerCompleted(sender, e);
+	}
 }

@@ -1,0 +1,72 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+
+namespace EqualizeImageTool
+{
+    public partial class OpenUrlForm : Form
+    {
+        public OpenUrlForm()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Downloads the image into the temp folder and drops it on Form1, whose drop code loads it
+        /// and processes it when the settings say proc=1. When the box is ticked and the drop
+        /// loaded the photo without starting the work, it is started here as the drop does.
+        /// </summary>
+        private void button1_Click(object sender, EventArgs e)
+        {
+            Form1 form1 = (Form1)Application.OpenForms[0];
+            RadioButton rb = (RadioButton)(form1.Controls["radioButtonIta"]);
+            string separator = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["Separator"]) ? "/" : ConfigurationManager.AppSettings["Separator"].Trim();
+            string tempDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + separator + "TorvaVikTemp";
+            string tempPath = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["TempPath"]) ? tempDir : ConfigurationManager.AppSettings["TempPath"].Trim();
+            string file;
+            try
+            {
+                Uri url = new Uri(textBox1.Text.Trim());
+                string name = Path.GetFileName(url.LocalPath);
+                file = tempPath + separator + name;
+                // The drop code keeps a loaded file open, so a name already in the temp folder gets a number.
+                for (int i = 1; File.Exists(file); i++)
+                {
+                    file = tempPath + separator + Path.GetFileNameWithoutExtension(name) + "_" + i + Path.GetExtension(name);
+                }
+                using (WebClient client = new WebClient())
+                {
+                    client.DownloadFile(url, file);
+                }
+            }
+            catch (Exception)
+            {
+                if (rb.Checked)
+                {
+                    xDialog.MsgBox.Show("Impossibile scaricare l'immagine", "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
+                }
+                else
+                {
+                    xDialog.MsgBox.Show("Unable to download the image", "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
+                }
+                return;
+            }
+            // Closed before the work starts: the worker sets Application.UseWaitCursor, which walks the open forms.
+            Close();
+            PictureBox pictureBox1 = (PictureBox)(form1.Controls["pictureBox1"]);
+            System.Drawing.Image shown = pictureBox1.Image;
+            AbortableBackgroundWorker worker = form1.backgroundWorker2;
+            ((IDropTarget)form1).OnDragEnter(new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            if (checkBoxProcess.Checked && pictureBox1.Image != shown && form1.backgroundWorker2 == worker)
+            {
+                form1.backgroundWorker2 = new AbortableBackgroundWorker();
+                form1.backgroundWorker2.WorkerSupportsCancellation = true;
+                form1.backgroundWorker2.DoWork += form1.backgroundWorker2_DoWork;
+                form1.backgroundWorker2.RunWorkerCompleted += form1.backgroundWorker2_RunWorkerCompleted;
+                form1.backgroundWorker2.RunWorkerAsync();
+            }
+        }
+    }
+}
