@@ -255,7 +255,7 @@ namespace EqualizeImageTool
                 // rectangle is set.
                 if (rect != null)
                 {
-                    cButtonCrop.Text = "Unrop";
+                    cButtonCrop.Text = "Uncrop";
                 }
                 else
                 {

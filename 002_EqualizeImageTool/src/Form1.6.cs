@@ -1007,7 +1007,16 @@ namespace EqualizeImageTool
 
         private void OpenFileBtn_ClickButtonArea(Object Sender, MouseEventArgs e)
         {
-
+            if (openFile.ShowDialog() == DialogResult.OK)
+            {
+                Image shown = pictureBox1.Image;
+                AbortableBackgroundWorker worker = backgroundWorker2;
+                ((IDropTarget)this).OnDragEnter(new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { openFile.FileName }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                if (ProcFile && pictureBox1.Image != shown && backgroundWorker2 == worker)
+                {
+                    ApplyCode();
+                }
+            }
         }
 
         private void button7_ClickButtonArea(Object Sender, MouseEventArgs e)

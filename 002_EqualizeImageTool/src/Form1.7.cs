@@ -52,6 +52,25 @@ namespace EqualizeImageTool
 
         private void StopBtn_ClickButtonArea(object Sender, MouseEventArgs e)
         {
+            if (backgroundWorker2 != null && backgroundWorker2.IsBusy)
+            {
+                backgroundWorker2.Abort();
+            }
+            if (backgroundWorker3 != null && backgroundWorker3.IsBusy)
+            {
+                backgroundWorker3.Abort();
+            }
+            if (processId != -1)
+            {
+                try
+                {
+                    Process.GetProcessById(processId).Kill();
+                }
+                catch (Exception)
+                {
+                }
+                processId = -1;
+            }
         }
 
         private void ResetBtn_ClickButtonArea(object Sender, MouseEventArgs e)

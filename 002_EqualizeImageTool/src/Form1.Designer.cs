@@ -1134,6 +1134,7 @@ namespace EqualizeImageTool
             this.cButtonCrop.Size = new System.Drawing.Size(88, 30);
             this.cButtonCrop.TabIndex = 14;
             this.cButtonCrop.UseVisualStyleBackColor = false;
+            this.cButtonCrop.Click += new System.EventHandler(this.cButtonCrop_Click);
             // 
             // buttonrotate
             // 

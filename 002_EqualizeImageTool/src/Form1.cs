@@ -900,7 +900,7 @@ public partial class Form1 : Form
 
 			using (FileStream firstStream = new FileStream(firstFile + "_vers1.bmp", FileMode.Open, FileAccess.Read))
 			{
-				// A 32-bit copy: under Mono, rotating a 24-bit bitmap that has been drawn crashes libgdiplus.
+				// A copy, so the file can be deleted.
 				filteredImage = new Bitmap(Image.FromStream(firstStream));
 			}
 
@@ -1014,26 +1014,36 @@ public partial class Form1 : Form
 	}
 
 	/// <summary>
-	/// libgdiplus crashes turning a 24-bit image that has been drawn, so the shown image and the
-	/// two versions become 32-bit copies (once) before a rotation or flip, keeping which is shown.
+	/// libgdiplus crashes turning a 24-bit image that has been drawn and does not flip a 32-bit
+	/// one, so the shown image and the two versions are turned as fresh 24-bit copies, keeping
+	/// which one is shown.
 	/// </summary>
 	private void KeepImagesTurnable()
 	{
 		bool first = pictureBox1.Image == filteredImage;
 		bool second = pictureBox1.Image == filteredSecondImage;
-		if (filteredImage != null && filteredImage.PixelFormat != PixelFormat.Format32bppArgb)
-		{
-			filteredImage = new Bitmap(filteredImage);
-		}
-		if (filteredSecondImage != null && filteredSecondImage.PixelFormat != PixelFormat.Format32bppArgb)
-		{
-			filteredSecondImage = new Bitmap(filteredSecondImage);
-		}
-		pictureBox1.Image = first ? filteredImage : second ? filteredSecondImage : pictureBox1.Image.PixelFormat == PixelFormat.Format32bppArgb ? pictureBox1.Image : new Bitmap(pictureBox1.Image);
+		Func<Image, Image> fresh = image => image == null ? null : ((Bitmap)image).Clone(new Rectangle(Point.Empty, image.Size), PixelFormat.Format24bppRgb);
+		filteredImage = fresh(filteredImage);
+		filteredSecondImage = fresh(filteredSecondImage);
+		pictureBox1.Image = first ? filteredImage : second ? filteredSecondImage : fresh(pictureBox1.Image);
 	}
 
 	private void backgroundWorker3_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 	{
 		backgroundWorker2_RunWorkerCompleted(sender, e);
+	}
+
+	private void cButtonCrop_Click(object sender, EventArgs e)
+	{
+		if (rect == null)
+		{
+			Rectangle image = GetImageRectangle();
+			rect = new Cropper.CropRectangle(pictureBox1, new Rectangle(image.X + image.Width / 4, image.Y + image.Height / 4, image.Width / 2, image.Height / 2));
+		}
+		else
+		{
+			removeCrop();
+		}
+		changeLanguage();
 	}
 }

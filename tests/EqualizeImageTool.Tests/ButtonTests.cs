@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EqualizeImageTool.Tests
+{
+    /// <summary>
+    /// Open File, Stop and Crop.
+    /// </summary>
+    public class ButtonTests
+    {
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private static void Mouse(Control control, string name, MouseButtons button, Point at)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(button, 1, at.X, at.Y, 0) });
+        }
+
+        [Fact]
+        public void OpenFileLoadsTheChosenPhotoAndProcessesItWhenProcIsSet()
+        {
+            string photo = Gui.Photo("chosen.jpg");
+            using (Gui gui = new Gui(settings: "proc=1"))
+            {
+                gui.OnDialog = f =>
+                {
+                    // The user types the path into the file dialog and presses Open.
+                    All(f).OfType<ComboBox>().Last(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = photo;
+                    All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                };
+                gui.Click("OpenFileBtn");
+                Gui.Pump(() => gui.Get<bool>("isApply"));
+                gui.WaitIdle();
+                Assert.Equal(photo, gui.Get<OpenFileDialog>("openFile").FileName);
+                Assert.Same(gui.Get<Image>("filteredImage"), gui.Control<PictureBox>("pictureBox1").Image);
+            }
+        }
+
+        [Fact]
+        public void StopCancelsTheRunningApplyAndUnlocksTheButtons()
+        {
+            using (Gui gui = new Gui())
+            {
+                gui.Drop(Gui.Photo("large.jpg", 2400, 1800));
+                gui.Click("ApplyBtn");
+                Gui.Pump(() => gui.Control<Button>("StopBtn").Enabled);
+                Assert.False(gui.Control<Button>("ApplyBtn").Enabled);
+                gui.Click("StopBtn");
+                Gui.Pump(() => gui.Messages.Contains("Photo processing has been cancelled"));
+                gui.WaitIdle();
+                Assert.False(gui.Get<bool>("isApply"));
+                Assert.False(gui.Control<Button>("StopBtn").Enabled);
+                Assert.Equal(-1, gui.Get<int>("processId"));
+            }
+        }
+
+        [Fact]
+        public void CropPutsAMovableRectangleOnThePictureAndTakesItOff()
+        {
+            using (Gui gui = new Gui())
+            {
+                gui.Drop(Gui.Photo());
+                gui.Click("ApplyBtn");
+                gui.WaitIdle();
+                PictureBox picture = gui.Control<PictureBox>("pictureBox1");
+                Button crop = gui.Control<Button>("cButtonCrop");
+
+                gui.Click("cButtonCrop");
+                Cropper.CropRectangle rect = gui.Get<Cropper.CropRectangle>("rect");
+                Assert.NotNull(rect);
+                Assert.Equal("Uncrop", crop.Text);
+                Rectangle before = rect.rect;
+                Point centre = new Point(before.X + before.Width / 2, before.Y + before.Height / 2);
+                Mouse(picture, "OnMouseDown", MouseButtons.Left, centre);
+                Mouse(picture, "OnMouseMove", MouseButtons.Left, centre + new Size(20, 10));
+                Mouse(picture, "OnMouseUp", MouseButtons.Left, centre + new Size(20, 10));
+                Assert.Equal(before.Location + new Size(20, 10), rect.rect.Location);
+
+                // A right press inside shows only the cropped area.
+                Mouse(picture, "OnMouseDown", MouseButtons.Right, centre + new Size(20, 10));
+                Assert.Equal(Color.Black.ToArgb(), ((Bitmap)picture.Image).GetPixel(1, 1).ToArgb());
+                Mouse(picture, "OnMouseUp", MouseButtons.Right, centre + new Size(20, 10));
+                Assert.Same(gui.Get<Image>("filteredImage"), picture.Image);
+
+                gui.Click("cButtonCrop");
+                Assert.Null(gui.Get<Cropper.CropRectangle>("rect"));
+                Assert.Equal("Crop", crop.Text);
+            }
+        }
+    }
+}
