@@ -359,7 +359,7 @@ public partial class Form1 : Form
 		ApplyCode();
 	}
 
-	private void ApplyCode()
+	internal void ApplyCode()
 	{
 		if (!string.IsNullOrWhiteSpace(openFile.FileName))
 		{

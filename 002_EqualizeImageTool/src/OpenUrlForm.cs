@@ -16,7 +16,7 @@ namespace EqualizeImageTool
         /// <summary>
         /// Downloads the image into the temp folder and drops it on Form1, whose drop code loads it
         /// and processes it when the settings say proc=1. When the box is ticked and the drop
-        /// loaded the photo without starting the work, it is started here as the drop does.
+        /// loaded the photo without starting the work, it is started here as Apply does.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
@@ -61,11 +61,7 @@ namespace EqualizeImageTool
             ((IDropTarget)form1).OnDragEnter(new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             if (checkBoxProcess.Checked && pictureBox1.Image != shown && form1.backgroundWorker2 == worker)
             {
-                form1.backgroundWorker2 = new AbortableBackgroundWorker();
-                form1.backgroundWorker2.WorkerSupportsCancellation = true;
-                form1.backgroundWorker2.DoWork += form1.backgroundWorker2_DoWork;
-                form1.backgroundWorker2.RunWorkerCompleted += form1.backgroundWorker2_RunWorkerCompleted;
-                form1.backgroundWorker2.RunWorkerAsync();
+                form1.ApplyCode();
             }
         }
     }
