@@ -11,6 +11,12 @@ namespace EqualizeImageTool
     {
         private Thread workerThread;
 
+        /// <summary>
+        /// Set by Abort(). Under Mono a catch in the aborted code can swallow the abort, so the work
+        /// still ends as cancelled.
+        /// </summary>
+        public bool Aborted { get; private set; }
+
         protected override void OnDoWork(DoWorkEventArgs e)
         {
             workerThread = Thread.CurrentThread;
@@ -20,14 +26,18 @@ namespace EqualizeImageTool
             }
             catch (ThreadAbortException)
             {
-                e.Cancel = true;
                 Thread.ResetAbort();
+            }
+            if (Aborted)
+            {
+                e.Cancel = true;
             }
             workerThread = null;
         }
 
         public void Abort()
         {
+            Aborted = true;
             if (workerThread != null)
             {
                 workerThread.Abort();

@@ -936,7 +936,7 @@ public partial class Form1 : Form
 				Cursor.Current = Cursors.Default;
 			}));
 			Application.UseWaitCursor = false;
-			if (exc.Message != "Thread was being aborted.")
+			if (exc.Message != "Thread was being aborted." && (backgroundWorker2 == null || !backgroundWorker2.Aborted))
 			{
 				if (radioButtonIta.Checked)
 					xDialog.MsgBox.Show("Errore durante l'elaborazione dell'immagine." + exc.Message, "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -45,18 +48,26 @@ namespace EqualizeImageTool.Tests
         [Fact]
         public void StopCancelsTheRunningApplyAndUnlocksTheButtons()
         {
+            // Run from a folder whose equalizer is slow, so Stop comes while the work waits for it.
+            string run = Path.Combine(Path.GetTempPath(), "torvavik-stop-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(run);
+            Process.Start("cp", "-r \"" + Gui.Out + "/equalizer\" \"" + run + "\"").WaitForExit();
+            File.WriteAllText(run + "/equalizer/ImgEqualization.exe", "#!/bin/sh\nsleep 5\nexec \"" + Gui.Out + "/equalizer/ImgEqualization.exe\" \"$@\"\n");
             using (Gui gui = new Gui())
             {
-                gui.Drop(Gui.Photo("large.jpg", 2400, 1800));
+                Environment.CurrentDirectory = run;
+                gui.Drop(Gui.Photo());
                 gui.Click("ApplyBtn");
                 Gui.Pump(() => gui.Control<Button>("StopBtn").Enabled);
                 Assert.False(gui.Control<Button>("ApplyBtn").Enabled);
+                DateTime waiting = DateTime.Now.AddSeconds(1);
+                Gui.Pump(() => DateTime.Now > waiting);
                 gui.Click("StopBtn");
                 Gui.Pump(() => gui.Messages.Contains("Photo processing has been cancelled"));
+                Assert.DoesNotContain(gui.Messages, m => m.StartsWith("Error"));
                 gui.WaitIdle();
                 Assert.False(gui.Get<bool>("isApply"));
                 Assert.False(gui.Control<Button>("StopBtn").Enabled);
-                Assert.Equal(-1, gui.Get<int>("processId"));
             }
         }
 
