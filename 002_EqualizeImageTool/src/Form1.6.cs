@@ -168,15 +168,7 @@ namespace EqualizeImageTool
                         {
                             if (isrect == true && e.Button == MouseButtons.Right && pictureBox1.Image != null)
                             {
-                                // ImageRectangle is a non-public PictureBox property. It gives
-                                // where the scaled image is drawn inside the control, letterbox
-                                // offsets included. Reflection is used because no public member
-                                // exposes it.
-                                var info = typeof(PictureBox).GetProperty("ImageRectangle",
-                                    BindingFlags.NonPublic |
-                                    BindingFlags.Instance |
-                                    BindingFlags.GetProperty);
-
+                                // Where the zoomed image sits inside the control, letterbox offsets included.
                                 Rectangle imageRect = GetImageRectangle();
 
                                 // XR1, YR1, WR1 and HR1 store the displayed image area for use by
@@ -406,11 +398,6 @@ namespace EqualizeImageTool
 
                 // After the rotation the image aspect changes, so the displayed image rectangle is
                 // read again for later crop coordinate mapping.
-                var info = typeof(PictureBox).GetProperty("ImageRectangle",
-           BindingFlags.NonPublic |
-           BindingFlags.Instance |
-           BindingFlags.GetProperty);
-
                 Rectangle ima = GetImageRectangle();
 
                 XR1 = ima.X;
