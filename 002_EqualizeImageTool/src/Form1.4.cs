@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Configuration;
@@ -332,7 +331,7 @@ namespace EqualizeImageTool
                     cButtonCrop.Text = "Crop";                    
                 }
                 pictureBox1.Image = originalImage;
-                // PictureBox.ImageRectangle is non-public, so reflection reads where the image is
+                // GetImageRectangle gives where the image is
                 // drawn inside the control; the R1 fields store that rectangle for later
                 // coordinate mapping. It must run after the new image is assigned so it reflects
                 // the new size.

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Globalization;
-using System.Reflection;
 using System.Drawing.Drawing2D;
 using Color = System.Drawing.Color;
 

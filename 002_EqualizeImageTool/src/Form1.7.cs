@@ -8,7 +8,6 @@ namespace EqualizeImageTool
     using System.Linq;
     using System.Windows.Forms;
     using xDialog;
-    using System.Reflection;
 
     public partial class Form1 : Form
     {
@@ -217,10 +216,8 @@ namespace EqualizeImageTool
                 // Any crop rectangle drawn before the flip would no longer cover the same pixels,
                 // so it is cleared before the new image bounds are read.
                 removeCrop();
-                // PictureBox does not expose ImageRectangle publicly, so it is read by reflection;
-                // it gives the area the image occupies inside the control after zoom and
-                // letterboxing. If a framework version lacks this non-public property, GetProperty
-                // returns null and the GetValue call throws.
+                // GetImageRectangle gives the area the image occupies inside the control after zoom and
+                // letterboxing.
                 Rectangle rect = GetImageRectangle();
                 // The displayed image rectangle is stored so that later crop selection works in
                 // the coordinates of the flipped image rather than the old layout.

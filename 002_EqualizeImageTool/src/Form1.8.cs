@@ -186,8 +186,8 @@ namespace EqualizeImageTool
                         if (rect != null)
                         {
                            
-                            // The selection rectangle is in PictureBox control coordinates. The
-                            // non-public ImageRectangle property, read by reflection, gives the
+                            // The selection rectangle is in PictureBox control coordinates.
+                            // GetImageRectangle gives the
                             // area where the zoomed image is actually drawn, so the selection can
                             // be mapped onto the picture.
                             var ImageRectangle = GetImageRectangle();

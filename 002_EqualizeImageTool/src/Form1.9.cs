@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -347,8 +346,7 @@ namespace EqualizeImageTool
                         if (form1.rect != null)
                         {
                             PictureBox pictureBox1 = (PictureBox)(form1.Controls["pictureBox1"]);
-                            // ImageRectangle is a non-public PictureBox property, read through
-                            // reflection. It gives where and how large the image is drawn inside
+                            // GetImageRectangle gives where and how large the image is drawn inside
                             // the control, which is needed to map the selection back to image
                             // pixels.
                             Rectangle rectangle = form1.GetImageRectangle();

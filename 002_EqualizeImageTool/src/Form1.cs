@@ -425,7 +425,7 @@ public partial class Form1 : Form
 				pictureBox1.Image.Dispose();
 			pictureBox1.Image = originalImage;
 
-			// ImageRectangle is a non-public PictureBox property; it gives where the zoomed image
+			// GetImageRectangle gives where the zoomed image
 			// sits, which XR1..HR1 store for later use.
 			System.Drawing.Rectangle r = GetImageRectangle();
 
