@@ -354,6 +354,7 @@ namespace EqualizeImageTool
                 flipy = 0;
                 flipx = 0;
 
+                proc = ProcDrop ?? proc;
                 if (proc)
                 {
                     // A running enhancement is aborted and discarded rather than cancelled, so its

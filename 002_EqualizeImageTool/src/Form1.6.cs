@@ -993,15 +993,16 @@ namespace EqualizeImageTool
 
         private void OpenFileBtn_ClickButtonArea(Object Sender, MouseEventArgs e)
         {
+            // The dialog holds the open photo's name; a file the drop code rejects leaves it as it was.
+            string current = openFile.FileName;
+            Image shown = pictureBox1.Image;
             if (openFile.ShowDialog() == DialogResult.OK)
             {
-                Image shown = pictureBox1.Image;
-                AbortableBackgroundWorker worker = backgroundWorker2;
                 ((IDropTarget)this).OnDragEnter(new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { openFile.FileName }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
-                if (ProcFile && pictureBox1.Image != shown && backgroundWorker2 == worker)
-                {
-                    ApplyCode();
-                }
+            }
+            if (pictureBox1.Image == shown)
+            {
+                openFile.FileName = current;
             }
         }
 

@@ -359,7 +359,7 @@ public partial class Form1 : Form
 		ApplyCode();
 	}
 
-	internal void ApplyCode()
+	private void ApplyCode()
 	{
 		if (!string.IsNullOrWhiteSpace(openFile.FileName))
 		{
@@ -855,9 +855,11 @@ public partial class Form1 : Form
 	private int flipx;
 	private int flipy;
 	private int processId = -1;
-	public AbortableBackgroundWorker backgroundWorker2;
+	private AbortableBackgroundWorker backgroundWorker2;
 	private AbortableBackgroundWorker backgroundWorker3;
 	public bool ProcUrl;
+	// Set by Open Url for its drop: its "Process directly" box, in place of the proc setting.
+	internal bool? ProcDrop;
 	private bool ProcFile;
 
 	public Form1()

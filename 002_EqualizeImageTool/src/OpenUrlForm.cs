@@ -15,8 +15,7 @@ namespace EqualizeImageTool
 
         /// <summary>
         /// Downloads the image into the temp folder and drops it on Form1, whose drop code loads it
-        /// and processes it when the settings say proc=1. When the box is ticked and the drop
-        /// loaded the photo without starting the work, it is started here as Apply does.
+        /// and processes it when the "Process directly" box is ticked.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
@@ -55,14 +54,9 @@ namespace EqualizeImageTool
             }
             // Closed before the work starts: the worker sets Application.UseWaitCursor, which walks the open forms.
             Close();
-            PictureBox pictureBox1 = (PictureBox)(form1.Controls["pictureBox1"]);
-            System.Drawing.Image shown = pictureBox1.Image;
-            AbortableBackgroundWorker worker = form1.backgroundWorker2;
+            form1.ProcDrop = checkBoxProcess.Checked;
             ((IDropTarget)form1).OnDragEnter(new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
-            if (checkBoxProcess.Checked && pictureBox1.Image != shown && form1.backgroundWorker2 == worker)
-            {
-                form1.ApplyCode();
-            }
+            form1.ProcDrop = null;
         }
     }
 }

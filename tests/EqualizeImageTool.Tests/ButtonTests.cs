@@ -25,22 +25,55 @@ namespace EqualizeImageTool.Tests
             typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(button, 1, at.X, at.Y, 0) });
         }
 
+        /// <summary>
+        /// The user types the path into the file dialog and presses Open.
+        /// </summary>
+        private static Action<Form> Choose(string path)
+        {
+            return f =>
+            {
+                // Mono's dialog makes thumbnails of the photos in the folder it opens on, and pressing
+                // Open while it is still making them deadlocks; a second is ample for them.
+                DateTime shown = DateTime.Now.AddSeconds(1);
+                Gui.Pump(() => DateTime.Now > shown);
+                All(f).OfType<ComboBox>().Last(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+        }
+
         [Fact]
         public void OpenFileLoadsTheChosenPhotoAndProcessesItWhenProcIsSet()
         {
             string photo = Gui.Photo("chosen.jpg");
             using (Gui gui = new Gui(settings: "proc=1"))
             {
-                gui.OnDialog = f =>
-                {
-                    // The user types the path into the file dialog and presses Open.
-                    All(f).OfType<ComboBox>().Last(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = photo;
-                    All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-                };
+                gui.OnDialog = Choose(photo);
                 gui.Click("OpenFileBtn");
                 Gui.Pump(() => gui.Get<bool>("isApply"));
                 gui.WaitIdle();
                 Assert.Equal(photo, gui.Get<OpenFileDialog>("openFile").FileName);
+                Assert.Same(gui.Get<Image>("filteredImage"), gui.Control<PictureBox>("pictureBox1").Image);
+            }
+        }
+
+        [Fact]
+        public void OpenFileRejectingAFileKeepsTheOpenPhotoForApply()
+        {
+            string photo = Gui.Photo();
+            string bad = Path.Combine(Path.GetDirectoryName(photo), "bad.jpg");
+            File.WriteAllText(bad, "not a photo");
+            using (Gui gui = new Gui())
+            {
+                gui.Drop(photo);
+                string open = gui.Get<OpenFileDialog>("openFile").FileName;
+                int rejected = gui.Messages.Count(m => m == "Not supported file");
+                gui.OnDialog = Choose(bad);
+                gui.Click("OpenFileBtn");
+                Gui.Pump(() => gui.Messages.Count(m => m == "Not supported file") > rejected);
+                Assert.Equal(open, gui.Get<OpenFileDialog>("openFile").FileName);
+                gui.Click("ApplyBtn");
+                gui.WaitIdle();
+                Assert.DoesNotContain(gui.Messages, m => m.StartsWith("Error"));
                 Assert.Same(gui.Get<Image>("filteredImage"), gui.Control<PictureBox>("pictureBox1").Image);
             }
         }

@@ -200,8 +200,13 @@ namespace EqualizeImageTool.Tests
             }
         }
 
-        [Fact]
-        public void OpenUrlImportsAndProcessesAWebPhoto()
+        /// <summary>
+        /// The "Process directly" box decides, whatever the proc setting says.
+        /// </summary>
+        [Theory]
+        [InlineData(true, "proc=0")]
+        [InlineData(false, "proc=1")]
+        public void OpenUrlImportsAWebPhotoAndProcessesItWhenTheBoxIsTicked(bool ticked, string settings)
         {
             byte[] photo = File.ReadAllBytes(Gui.Photo());
             using (HttpListener server = new HttpListener())
@@ -216,20 +221,20 @@ namespace EqualizeImageTool.Tests
                     context.Response.Close();
                 }, null);
 
-                using (Gui gui = new Gui())
+                using (Gui gui = new Gui(settings: settings))
                 {
                     gui.OnDialog = f =>
                     {
                         Assert.Equal("OpenUrlForm", f.Name);
                         f.Controls.OfType<TextBox>().Single().Text = "http://127.0.0.1:" + port + "/web.jpg";
-                        ((CheckBox)f.Controls["checkBoxProcess"]).Checked = true;
+                        ((CheckBox)f.Controls["checkBoxProcess"]).Checked = ticked;
                         ((Button)f.Controls["button1"]).PerformClick();
                     };
                     gui.Click("button6");
-                    Gui.Pump(() => gui.Get<bool>("isApply"));
+                    Gui.Pump(() => gui.Get<OpenFileDialog>("openFile").FileName.EndsWith("web.jpg") && (!ticked || gui.Get<bool>("isApply")));
                     gui.WaitIdle();
-                    Assert.Equal("web.jpg", Path.GetFileName(gui.Get<OpenFileDialog>("openFile").FileName));
-                    Assert.Same(gui.Get<Image>("filteredImage"), gui.Control<PictureBox>("pictureBox1").Image);
+                    Assert.Equal(ticked, gui.Get<bool>("isApply"));
+                    Assert.Equal(ticked, gui.Get<Image>("filteredImage") == gui.Control<PictureBox>("pictureBox1").Image);
                 }
             }
         }
