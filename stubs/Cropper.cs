@@ -1,5 +1,6 @@
 // Stand-in for the Cropper library (not served by any registry): a crop rectangle drawn over a
-// PictureBox, in the box's coordinates, that a left drag inside it moves.
+// PictureBox, in the box's coordinates, that a left drag inside it moves and one from its
+// bottom-right corner resizes.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,6 +12,7 @@ namespace Cropper
 
         private readonly PictureBox pictureBox;
         private Point? dragStart;
+        private bool resizing;
 
         public CropRectangle(PictureBox pictureBox, Rectangle rect)
         {
@@ -45,7 +47,8 @@ namespace Cropper
 
         private void OnMouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && rect.Contains(e.Location))
+            resizing = new Rectangle(rect.Right - 4, rect.Bottom - 4, 8, 8).Contains(e.Location);
+            if (e.Button == MouseButtons.Left && (resizing || rect.Contains(e.Location)))
             {
                 dragStart = e.Location;
             }
@@ -55,7 +58,15 @@ namespace Cropper
         {
             if (dragStart.HasValue)
             {
-                rect.Offset(e.X - dragStart.Value.X, e.Y - dragStart.Value.Y);
+                if (resizing)
+                {
+                    rect.Width = System.Math.Max(1, rect.Width + e.X - dragStart.Value.X);
+                    rect.Height = System.Math.Max(1, rect.Height + e.Y - dragStart.Value.Y);
+                }
+                else
+                {
+                    rect.Offset(e.X - dragStart.Value.X, e.Y - dragStart.Value.Y);
+                }
                 dragStart = e.Location;
                 pictureBox.Invalidate();
             }
