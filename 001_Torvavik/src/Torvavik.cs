@@ -136,15 +136,15 @@ namespace Torvavik
                     }
                     // Under an Italian thread culture the default output names get an Italian
                     // suffix. Only the first two letters of the culture name are compared.
-                    if (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().Substring(0, 2).ToLower() == "it")
+                    if (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().ToLower().StartsWith("it"))
                     {
-                        outputfile1 = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_migliora_vers1" + extfile;
-                        outputfile2 = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_migliora_vers2" + extfile;
+                        outputfile1 = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_migliora_vers1" + extfile);
+                        outputfile2 = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_migliora_vers2" + extfile);
                     }
                     else
                     {
-                        outputfile1 = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_enhance_vers1" + extfile;
-                        outputfile2 = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_enhance_vers2" + extfile;
+                        outputfile1 = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_enhance_vers1" + extfile);
+                        outputfile2 = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_enhance_vers2" + extfile);
                     }
                 }
                 else
@@ -164,8 +164,8 @@ namespace Torvavik
                     }
                     // The "_vers1"/"_vers2" suffix is always added, so the exact path given is
                     // never written itself.
-                    outputfile1 = Path.GetDirectoryName(outputfile) + "/" + Path.GetFileNameWithoutExtension(outputfile) + "_vers1" + extfile;
-                    outputfile2 = Path.GetDirectoryName(outputfile) + "/" + Path.GetFileNameWithoutExtension(outputfile) + "_vers2" + extfile;
+                    outputfile1 = Path.Combine(Path.GetDirectoryName(outputfile), Path.GetFileNameWithoutExtension(outputfile) + "_vers1" + extfile);
+                    outputfile2 = Path.Combine(Path.GetDirectoryName(outputfile), Path.GetFileNameWithoutExtension(outputfile) + "_vers2" + extfile);
                 }
 
                 //Work Image Version 1 
@@ -229,7 +229,7 @@ namespace Torvavik
                     extfile = ".jpg";
                 }
                 // The suffix is always "_vers1", since this method produces only that variant.
-                outputfile1 = Path.GetDirectoryName(outputfile) + "/" + Path.GetFileNameWithoutExtension(outputfile) + "_vers1" + extfile;
+                outputfile1 = Path.Combine(Path.GetDirectoryName(outputfile), Path.GetFileNameWithoutExtension(outputfile) + "_vers1" + extfile);
                 return FilterAdjustPrivate(exiffilename, tempfilename, outputfile1, hueVal, satVal, brightVal, contVal, jpegquality, tempfolder, executionpath); 
             }
             return false;
@@ -280,8 +280,9 @@ namespace Torvavik
 
         /// <summary>
         /// Copies the source photo's EXIF items into an already-written output file, forcing
-        /// orientation to normal. Any failure is swallowed, so callers report success even when the
-        /// metadata step did not happen.
+        /// orientation to normal. A failure that leaves the output file in place is swallowed, so
+        /// callers report success even when the metadata step did not happen; one that lost the
+        /// file is thrown on, so that they report the failure.
         /// </summary>
         public static void WriteNewDescriptionInImage(string Filename, string encoder, PropertyItem[] PropertyItems)
         {
@@ -371,6 +372,10 @@ namespace Torvavik
             }
             catch
             {
+                if (!File.Exists(Filename))
+                {
+                    throw;
+                }
             }
         }
 
@@ -602,10 +607,10 @@ namespace Torvavik
                     Image imageExif = null;
                     try
                     {
-                        FileStream inputImage = new FileStream(tempfilename, FileMode.Open, FileAccess.Read);
+                        MemoryStream inputImage = new MemoryStream(File.ReadAllBytes(tempfilename));
                         imageInput = Image.FromStream(inputImage);
 
-                        FileStream exifImage = new FileStream(exiffilename, FileMode.Open, FileAccess.Read);
+                        MemoryStream exifImage = new MemoryStream(File.ReadAllBytes(exiffilename));
                         imageExif = Image.FromStream(exifImage);
                     }
                     catch
@@ -965,11 +970,15 @@ namespace Torvavik
                 startInfo.RedirectStandardError = true;
                 startInfo.RedirectStandardOutput = true;
                 Process proc = Process.Start(startInfo);
+                // Both streams are read while the equalizer runs, so it never blocks on a full
+                // pipe.
+                var errorRead = proc.StandardError.ReadToEndAsync();
+                var outputRead = proc.StandardOutput.ReadToEndAsync();
+                proc.WaitForExit();
                 if (logProcess)
                 {
-                    LogManage.WriteLog(LogLevelL4N.INFO, "Equalizer: " + (proc.StandardError == null ? "" : proc.StandardError.ReadToEnd()) + "-" + (proc.StandardOutput == null ? "" : proc.StandardOutput.ReadToEnd()));
+                    LogManage.WriteLog(LogLevelL4N.INFO, "Equalizer: " + errorRead.Result + "-" + outputRead.Result);
                 }
-                proc.WaitForExit();
 
                 // The equalizer writes its result next to the requested output name with
                 // "000000.bmp" appended. If that file is missing, the call is retried with
@@ -1045,20 +1054,20 @@ namespace Torvavik
 
                     if (string.IsNullOrWhiteSpace(outputfile))
                     {
-                        if (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().Substring(0, 2).ToLower() == "it")
+                        if (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().ToLower().StartsWith("it"))
                         {
-                            outputfile = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_migliora_vers1.jpg";
+                            outputfile = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_migliora_vers1.jpg");
                         }
                         else
                         {
-                            outputfile = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_enhance_vers1.jpg";
+                            outputfile = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_enhance_vers1.jpg");
                         }
                         // The temporary BMP sits beside the output file, not in the temp folder.
-                        tempFilename = Path.GetDirectoryName(filename) + "/" + Path.GetFileNameWithoutExtension(filename) + "_TMPEn.bmp";
+                        tempFilename = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + "_TMPEn.bmp");
                     }
                     else
                     {
-                        tempFilename = Path.GetDirectoryName(outputfile) + "/" + Path.GetFileNameWithoutExtension(outputfile) + "_TMPEn.bmp";
+                        tempFilename = Path.Combine(Path.GetDirectoryName(outputfile), Path.GetFileNameWithoutExtension(outputfile) + "_TMPEn.bmp");
                     }
 
                     string sDefaultTempPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/TorvaVikTemp" + tempfolder;
@@ -1117,7 +1126,7 @@ namespace Torvavik
                             //even if image.Dispose() is called explicitly. Explicit calls to System.GC.Collect() is required when using 
                             //Image.FromFile to free the resource held by the image.
                             //Update 10-09-2014: new method for avoid the resource is locked
-                            FileStream fileStr = new FileStream(filename, FileMode.Open, FileAccess.Read);
+                            MemoryStream fileStr = new MemoryStream(File.ReadAllBytes(filename));
                             imageMain = Image.FromStream(fileStr);
                         }
                     }
@@ -1149,7 +1158,7 @@ namespace Torvavik
                                 var resultRaw = converter.Convert(filenameraw);
                                 File.Delete(filenameraw);
                                 filename = resultRaw.OutputFilename;
-                                FileStream fileStr = new FileStream(filename, FileMode.Open, FileAccess.Read);
+                                MemoryStream fileStr = new MemoryStream(File.ReadAllBytes(filename));
                                 imageMain = Image.FromStream(fileStr);
                             }
                             catch
@@ -1371,8 +1380,10 @@ namespace Torvavik
                         }
 
                         image1 = new Bitmap(wtemp, htemp);
-                        Graphics grImage1 = Graphics.FromImage(image1);
-                        grImage1.DrawImage(image, 0, 0, wtemp, htemp);
+                        using (Graphics grImage1 = Graphics.FromImage(image1))
+                        {
+                            grImage1.DrawImage(image, 0, 0, wtemp, htemp);
+                        }
                     }
                     image1.Save(imagefilenameResized, ImageFormat.Bmp);
 
@@ -1402,11 +1413,13 @@ namespace Torvavik
                         startInfo.RedirectStandardError = true;
                         startInfo.RedirectStandardOutput = true;
                         Process proc = Process.Start(startInfo);
+                        var errorRead = proc.StandardError.ReadToEndAsync();
+                        var outputRead = proc.StandardOutput.ReadToEndAsync();
+                        proc.WaitForExit();
                         if (logProcess)
                         {
-                            LogManage.WriteLog(LogLevelL4N.INFO, "Red eye: " + (proc.StandardError == null ? "" : proc.StandardError.ReadToEnd()) + "-" + (proc.StandardOutput == null ? "" : proc.StandardOutput.ReadToEnd()));
+                            LogManage.WriteLog(LogLevelL4N.INFO, "Red eye: " + errorRead.Result + "-" + outputRead.Result);
                         }
-                        proc.WaitForExit();
                         if (File.Exists(outputRedEye))
                         {
                             imagefilenameResized = outputRedEye;
@@ -1458,10 +1471,10 @@ namespace Torvavik
 
                                 deblurProc = Process.Start(startInfoDeblur);
                                 procDeblurId = deblurProc.Id;
-                                if (logProcess)
-                                {
-                                    LogManage.WriteLog(LogLevelL4N.INFO, "Deblur: " + (deblurProc.StandardError == null ? "" : deblurProc.StandardError.ReadToEnd()) + "-" + (deblurProc.StandardOutput == null ? "" : deblurProc.StandardOutput.ReadToEnd()));
-                                }
+                                // The output is read while the tool runs and logged once it has
+                                // ended, so reading it never holds up the timeout below.
+                                var errorRead = deblurProc.StandardError.ReadToEndAsync();
+                                var outputRead = deblurProc.StandardOutput.ReadToEndAsync();
                                 if (deblurTimeoutFlag)
                                 {
                                     //WAIT UNTIL THE PROCESS ENDS OR THE TIMEOUT EXPIRES
@@ -1481,6 +1494,10 @@ namespace Torvavik
                                 else
                                 {
                                     deblurProc.WaitForExit();
+                                }
+                                if (logProcess)
+                                {
+                                    LogManage.WriteLog(LogLevelL4N.INFO, "Deblur: " + errorRead.Result + "-" + outputRead.Result);
                                 }
                             }
                             catch (Exception er)
@@ -1520,10 +1537,10 @@ namespace Torvavik
 
                                 deblurProc = Process.Start(startInfoDeblur);
                                 procDeblurId = deblurProc.Id;
-                                if (logProcess)
-                                {
-                                    LogManage.WriteLog(LogLevelL4N.INFO, "Deblur: " + (deblurProc.StandardError == null ? "" : deblurProc.StandardError.ReadToEnd()) + "-" + (deblurProc.StandardOutput == null ? "" : deblurProc.StandardOutput.ReadToEnd()));
-                                }
+                                // The output is read while the tool runs and logged once it has
+                                // ended, so reading it never holds up the timeout below.
+                                var errorRead = deblurProc.StandardError.ReadToEndAsync();
+                                var outputRead = deblurProc.StandardOutput.ReadToEndAsync();
                                 if (deblurTimeoutFlag)
                                 {
                                     //WAIT UNTIL THE PROCESS ENDS OR THE TIMEOUT EXPIRES
@@ -1543,6 +1560,10 @@ namespace Torvavik
                                 else
                                 {
                                     deblurProc.WaitForExit();
+                                }
+                                if (logProcess)
+                                {
+                                    LogManage.WriteLog(LogLevelL4N.INFO, "Deblur: " + errorRead.Result + "-" + outputRead.Result);
                                 }
                             }
                             catch (Exception er)
@@ -1611,9 +1632,33 @@ namespace Torvavik
 
                         Process procDenoise = Process.Start(startInfoDenoise);
                         int procDenoiseId = procDenoise.Id;
+                        // The output is read while the denoiser runs and logged once it has
+                        // ended, so reading it never holds up the timeout below.
+                        var errorRead = procDenoise.StandardError.ReadToEndAsync();
+                        var outputRead = procDenoise.StandardOutput.ReadToEndAsync();
+                        if (denoiseTimeoutFlag)
+                        {
+                            //WAIT UNTIL THE PROCESS ENDS OR THE TIMEOUT EXPIRES
+                            if (!procDenoise.WaitForExit(denoiseTimeoutMsInt))
+                            {
+                                //TIMEOUT EXPIRED, WE KILL THE PROCESS
+                                try
+                                {
+                                    if (procDenoiseId != -1 && procDenoise != null)
+                                    {
+                                        procDenoise.Kill();
+                                    }
+                                }
+                                catch (Exception) { }
+                            }
+                        }
+                        else
+                        {
+                            procDenoise.WaitForExit();
+                        }
                         if (logProcess)
                         {
-                            string denoiserErr = (procDenoise.StandardError == null ? "" : procDenoise.StandardError.ReadToEnd());
+                            string denoiserErr = errorRead.Result;
 
                             if (!string.IsNullOrWhiteSpace(denoiserErr))
                             {
@@ -1635,7 +1680,7 @@ namespace Torvavik
 
                                 denoiserErr = Regex.Replace(denoiserErr, "absoft", "", RegexOptions.IgnoreCase);
                             }
-                            string denoiserOut = (procDenoise.StandardOutput == null ? "" : procDenoise.StandardOutput.ReadToEnd());
+                            string denoiserOut = outputRead.Result;
                             if (!string.IsNullOrWhiteSpace(denoiserOut))
                             {
                                 if (denoisePro)
@@ -1657,26 +1702,6 @@ namespace Torvavik
 
                         }
 
-                        if (denoiseTimeoutFlag)
-                        {
-                            //WAIT UNTIL THE PROCESS ENDS OR THE TIMEOUT EXPIRES
-                            if (!procDenoise.WaitForExit(denoiseTimeoutMsInt))
-                            {
-                                //TIMEOUT EXPIRED, WE KILL THE PROCESS
-                                try
-                                {
-                                    if (procDenoiseId != -1 && procDenoise != null)
-                                    {
-                                        procDenoise.Kill();
-                                    }
-                                }
-                                catch (Exception) { }
-                            }
-                        }
-                        else
-                        {
-                            procDenoise.WaitForExit();
-                        }
 
 
                     }
@@ -1720,11 +1745,13 @@ namespace Torvavik
                         startInfoSharpen.RedirectStandardError = true;
                         startInfoSharpen.RedirectStandardOutput = true;
                         Process procSharpen = Process.Start(startInfoSharpen);
+                        var errorRead = procSharpen.StandardError.ReadToEndAsync();
+                        var outputRead = procSharpen.StandardOutput.ReadToEndAsync();
+                        procSharpen.WaitForExit();
                         if (logProcess)
                         {
-                            LogManage.WriteLog(LogLevelL4N.INFO, "Equalizer: " + (procSharpen.StandardError == null ? "" : procSharpen.StandardError.ReadToEnd()) + "-" + (procSharpen.StandardOutput == null ? "" : procSharpen.StandardOutput.ReadToEnd()));
+                            LogManage.WriteLog(LogLevelL4N.INFO, "Equalizer: " + errorRead.Result + "-" + outputRead.Result);
                         }
-                        procSharpen.WaitForExit();
 
                         // The same naming rule as the main pass applies: output name plus
                         // "000000.bmp".
@@ -1738,7 +1765,7 @@ namespace Torvavik
 
                     // The last stage that ran wins, in this order: deferred sharpen, denoise,
                     // external deblur, equalizer output.
-                    FileStream outmemobmp = new FileStream(denoiseSharpen ? denoiseSharpenFilePath : denoise ? fileToDenoiseAdd : deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd, FileMode.Open, FileAccess.Read);
+                    MemoryStream outmemobmp = new MemoryStream(File.ReadAllBytes(denoiseSharpen ? denoiseSharpenFilePath : denoise ? fileToDenoiseAdd : deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd));
                     
                     Image inputImage = Image.FromStream(outmemobmp);
                     // This BMP copy is deleted below unless temp files are kept.
@@ -1859,8 +1886,14 @@ namespace Torvavik
                 hresiz = hresiz + 1;
             }
             Bitmap image1 = new Bitmap(wresiz, hresiz);
-            Graphics grImage1 = Graphics.FromImage(image1);
-            grImage1.DrawImage(img2, 0, 0, wresiz, hresiz);
+            using (Graphics grImage1 = Graphics.FromImage(image1))
+            {
+                grImage1.DrawImage(img2, 0, 0, wresiz, hresiz);
+            }
+            if (img2 != image)
+            {
+                img2.Dispose();
+            }
             return image1;
         }
 

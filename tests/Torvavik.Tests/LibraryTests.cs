@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using Lib = Torvavik.Torvavik;
 
@@ -49,6 +50,11 @@ namespace Torvavik.Tests
             Assert.True(Lib.Filter(photo, Path.Combine(dir, "out.png"), 1, denoise: false, executionpath: TestFiles.Out));
             Assert.True(File.Exists(Path.Combine(dir, "out_vers1.png")));
             Assert.False(File.Exists(Path.Combine(dir, "out_vers2.png")));
+
+            // The invariant culture's name is empty: the English names.
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Assert.True(Lib.Filter(photo, version: 1, denoise: false, executionpath: TestFiles.Out));
+            Assert.True(File.Exists(Path.Combine(dir, "photo_enhance_vers1.jpg")));
         }
 
         [Fact]
@@ -133,6 +139,28 @@ namespace Torvavik.Tests
 
             Assert.False(Lib.Filter(photo, version: 1, denoise: false, sharp: sharp, sharpv: sharpv, deblur: deblur, executionpath: dir + "/"));
             return File.ReadAllLines(Path.Combine(dir, "calls.txt"));
+        }
+
+        [Fact]
+        public async Task FilterDrainsAChattyEqualizerAndStopsHungHelpersAtTheirTimeouts()
+        {
+            string dir = TestFiles.NewFolder();
+            Directory.CreateDirectory(Path.Combine(dir, "equalizer", "Refocus"));
+            // More than a pipe holds on standard output, with standard error still open.
+            string equalizer = "#!/bin/sh\nhead -c 300000 /dev/zero\nexec \"" + TestFiles.Out + "equalizer/ImgEqualization.exe\" \"$@\"\n";
+            foreach (var helper in new[] { ("ImgEqualization.exe", equalizer), ("Refocus/Refocus.exe", "#!/bin/sh\nexec sleep 600\n"), ("Denoiser.exe", "#!/bin/sh\nexec sleep 600\n") })
+            {
+                string script = Path.Combine(dir, "equalizer", helper.Item1);
+                File.WriteAllText(script, helper.Item2);
+                System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+            }
+            string photo = TestFiles.Photo(dir);
+
+            // App.config: logProcess, and 3 s timeouts for deblur and denoise.
+            Task<bool> run = Task.Run(() => Lib.Filter(photo, Path.Combine(dir, "out.png"), 1, deblur: true, executionpath: dir + "/", deblurPro: 1));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(60000)));
+            Assert.True(await run);
+            Assert.Equal(new Size(160, 120), TestFiles.SizeOf(Path.Combine(dir, "out_vers1.png")));
         }
 
         [Fact]
