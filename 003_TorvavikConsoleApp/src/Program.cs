@@ -167,7 +167,7 @@ namespace TorvavikConsoleApp
             {
                 // The plain help switch picks the language from the current thread culture: an
                 // "it" prefix gives Italian, anything else gives English.
-                if(cultureCode.Substring(0,2).ToLower() == "it")
+                if(cultureCode.ToLower().StartsWith("it"))
                 {
                     Console.WriteLine(helpstr_it);
                     return;
@@ -492,7 +492,7 @@ namespace TorvavikConsoleApp
             string deleteAttention = "";
             // This line uses the same two-letter culture test as the help, so the waiting message
             // matches the language of the plain help switch.
-            if (cultureCode.Substring(0, 2).ToLower() == "it")
+            if (cultureCode.ToLower().StartsWith("it"))
                 Console.WriteLine("           ....................Attendi e rilassati: Torvavik sta lavorando per te............................");
             else
                 Console.WriteLine("           ....................Wait and relax: Torvavik is working for you............................");
