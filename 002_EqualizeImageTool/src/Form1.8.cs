@@ -458,7 +458,6 @@ namespace EqualizeImageTool
                     if (val == 7) im.RotateFlip(RotateFlipType.Rotate270FlipX);
                     if (val == 8) im.RotateFlip(RotateFlipType.Rotate270FlipNone);
                 }
-                fs.Close();
                 if (rotation == 90)
                 {
                     im.RotateFlip(RotateFlipType.Rotate90FlipNone);
@@ -516,6 +515,8 @@ namespace EqualizeImageTool
                 int numpixels = WW2 * HW2;               
                 im.Dispose();               
                 bm2.Dispose();
+                // Closed only now: the image may still read from it until it is disposed.
+                fs.Close();
                 int newx2 = 0;
                 int newy2 = 0;
                 int neww2 = 0;
