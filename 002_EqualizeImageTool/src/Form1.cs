@@ -86,7 +86,6 @@ public partial class Form1 : Form
 					originalImage.RotateFlip(System.Drawing.RotateFlipType.RotateNoneFlipX);
 
 				//resize image
-				originalImageStream.Close();
 
 				// The resized copy lives in the temp folder under the source name plus
 				// "resized.bmp"; todelete keeps this path because imagetofilter may be replaced by
@@ -112,6 +111,7 @@ public partial class Form1 : Form
 				// point on.
 				originalImage.Dispose();
 				resizedImage.Dispose();
+				originalImageStream.Close();
 
 				// red eyes correction
 				bool isrededitApplied = false;
