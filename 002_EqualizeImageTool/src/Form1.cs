@@ -292,9 +292,8 @@ public partial class Form1 : Form
 
 				// Get final file
 				FileStream fileBitmapStream = new FileStream(fileBitmap, FileMode.Open, FileAccess.Read);
-				// The stream is closed right after loading, so this image may depend on a stream
-				// that is already closed.
-				filteredSecondImage = Image.FromStream(fileBitmapStream);
+				// A copy, so the stream can be closed and the file deleted.
+				filteredSecondImage = new Bitmap(Image.FromStream(fileBitmapStream));
 				fileBitmapStream.Close();
 
 				secondApply = true;
