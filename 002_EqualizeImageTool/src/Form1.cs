@@ -422,7 +422,8 @@ public partial class Form1 : Form
 			}
 			if (pictureBox1.Image != null)
 				pictureBox1.Image.Dispose();
-			pictureBox1.Image = originalImage;
+			// A copy, so the stream can be closed below.
+			pictureBox1.Image = new Bitmap(originalImage);
 
 			// GetImageRectangle gives where the zoomed image
 			// sits, which XR1..HR1 store for later use.
@@ -433,6 +434,7 @@ public partial class Form1 : Form
 			WR1 = r.Width;
 			HR1 = r.Height;
 
+			originalImage.Dispose();
 			originalImageStream.Close();
 		}
 
