@@ -572,8 +572,6 @@ public partial class Form1 : Form
 						originalImage.RotateFlip(System.Drawing.RotateFlipType.Rotate270FlipNone); // Left-bottom
 				}
 
-				originalImageStream.Close();
-
 				if (rotation == 90)
 					originalImage.RotateFlip(System.Drawing.RotateFlipType.Rotate90FlipNone);
 				else if (rotation == 180)
@@ -593,6 +591,7 @@ public partial class Form1 : Form
 				var height = originalImage.Height;
 				if (height % 2 != 0)
 					height++;
+				originalImageStream.Close();
 				return new Size(width, height);
 			}
 			else
