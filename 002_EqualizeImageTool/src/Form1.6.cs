@@ -154,10 +154,10 @@ namespace EqualizeImageTool
 
                                     }
 
-                                    pictureBox1.Image = im;
-                                    // Image.FromStream reads lazily. Closing the stream after the
-                                    // image is handed to the picture box may break later access to
-                                    // the image, depending on the format.
+                                    // Image.FromStream reads lazily, so the picture box gets a copy
+                                    // and the stream is closed once the image is disposed.
+                                    pictureBox1.Image = new Bitmap(im);
+                                    im.Dispose();
                                     fs.Close();
 
                                 }
@@ -319,7 +319,8 @@ namespace EqualizeImageTool
 
                                 }
 
-                                pictureBox1.Image = im;
+                                pictureBox1.Image = new Bitmap(im);
+                                im.Dispose();
                                 fs.Close();
 
                             }
