@@ -324,10 +324,11 @@ namespace EqualizeImageTool
                     RadioButton jpg = (RadioButton)set.Controls["panel2"].Controls["radioButtonJpg"];
                     RadioButton bmp = (RadioButton)set.Controls["panel2"].Controls["radioButtonBmp"];
                     RadioButton png = (RadioButton)set.Controls["panel2"].Controls["radioButtonPng"];
-                    // The parsed numbers go straight into the NumericUpDown controls. A value is
-                    // taken only if it parsed as digits; otherwise the default stays.
-                    jpgCompr.Value = jpgCompression;
-                    dim.Value = width;
+                    // The parsed numbers go into the NumericUpDown controls, capped at their
+                    // maximum. A value is taken only if it parsed as digits; otherwise the default
+                    // stays.
+                    jpgCompr.Value = Math.Min(jpgCompression, jpgCompr.Maximum);
+                    dim.Value = Math.Min(width, dim.Maximum);
                     // Exactly one version radio button is checked. Any value other than "1" or "2"
                     // maps to the third button ("Both"/"Entrambi").
                     if (vers == "1") { vers1.Checked = true; }
