@@ -22,7 +22,7 @@ namespace EqualizeImageTool
             // so renaming SettingsForm breaks this check.
             if (Application.OpenForms["SettingsForm"] == null)
             {
-                SettingsForm set = new SettingsForm();
+                using SettingsForm set = new SettingsForm();
                 // The separator comes from the app config and is trimmed. When it is missing or
                 // blank, "/" is used, and every path below is joined with it.
                 string sep = string.IsNullOrWhiteSpace(System.Configuration.ConfigurationManager.AppSettings["Separator"]) ? "/" : System.Configuration.ConfigurationManager.AppSettings["Separator"].Trim();
