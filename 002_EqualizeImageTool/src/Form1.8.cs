@@ -590,8 +590,9 @@ namespace EqualizeImageTool
                     processId = processData1.Id;
                     if (debug)
                     {
+                        var outputRead = processData1.StandardOutput.ReadToEndAsync();
                         string err = processData1.StandardError == null ? "" : processData1.StandardError.ReadToEnd();
-                        string outp = processData1.StandardOutput == null ? "" : processData1.StandardOutput.ReadToEnd();
+                        string outp = outputRead.Result;
                         debugStr = DateTime.Now + " - Any Errors" + err + "-" + outp + Environment.NewLine;
                         File.AppendAllText(tempPath + separator + "debug.txt", debugStr);
                     }
@@ -895,8 +896,9 @@ namespace EqualizeImageTool
                 processId = processData2.Id;
                 if (debug)
                 {
+                    var outputRead = processData2.StandardOutput.ReadToEndAsync();
                     string err = processData2.StandardError == null ? "" : processData2.StandardError.ReadToEnd();
-                    string outp = processData2.StandardOutput == null ? "" : processData2.StandardOutput.ReadToEnd();
+                    string outp = outputRead.Result;
                     debugStr = DateTime.Now + " - Any Errors" + err + "-" + outp + Environment.NewLine;
                     File.AppendAllText(tempPath + separator + "debug.txt", debugStr);
                 }
@@ -934,8 +936,9 @@ namespace EqualizeImageTool
                             processId = processData3.Id;
                             if (debug)
                             {
+                                var outputRead = processData3.StandardOutput.ReadToEndAsync();
                                 string err = processData3.StandardError == null ? "" : processData3.StandardError.ReadToEnd();
-                                string outp = processData3.StandardOutput == null ? "" : processData3.StandardOutput.ReadToEnd();
+                                string outp = outputRead.Result;
                                 debugStr = DateTime.Now + " - Any Errors" + err + "-" + outp + Environment.NewLine;
                                 File.AppendAllText(tempPath + separator + "debug.txt", debugStr);
                             }
@@ -975,8 +978,9 @@ namespace EqualizeImageTool
                             processId = processData3.Id;
                             if (debug)
                             {
+                                var outputRead = processData3.StandardOutput.ReadToEndAsync();
                                 string err = processData3.StandardError == null ? "" : processData3.StandardError.ReadToEnd();
-                                string outp = processData3.StandardOutput == null ? "" : processData3.StandardOutput.ReadToEnd();
+                                string outp = outputRead.Result;
                                 debugStr = DateTime.Now + " - Any Errors" + err + "-" + outp + Environment.NewLine;
                                 File.AppendAllText(tempPath + separator + "debug.txt", debugStr);
                             }
@@ -1044,6 +1048,7 @@ namespace EqualizeImageTool
                     processId = processData3.Id;
                     if (debug)
                     {
+                        var outputRead = processData3.StandardOutput.ReadToEndAsync();
                         string err = processData3.StandardError == null ? "" : processData3.StandardError.ReadToEnd();
                         // Only the debug log text is changed here: the helper's own banner and
                         // names are replaced with "denoiser".
@@ -1057,7 +1062,7 @@ namespace EqualizeImageTool
                             err = System.Text.RegularExpressions.Regex.Replace(err, "neat", "denoiser", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                             err = System.Text.RegularExpressions.Regex.Replace(err, "absoft", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                         }
-                        string outp = processData3.StandardOutput == null ? "" : processData3.StandardOutput.ReadToEnd();
+                        string outp = outputRead.Result;
                         if (!string.IsNullOrWhiteSpace(outp))
                         {
                             outp = System.Text.RegularExpressions.Regex.Replace(outp, "Neat Image 8.6.0 Pro edition standalone, command line version.", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -1117,8 +1122,9 @@ namespace EqualizeImageTool
                     processId = processData4.Id;
                     if (debug)
                     {
+                        var outputRead = processData4.StandardOutput.ReadToEndAsync();
                         string err = processData4.StandardError == null ? "" : processData4.StandardError.ReadToEnd();
-                        string outp = processData4.StandardOutput == null ? "" : processData4.StandardOutput.ReadToEnd();
+                        string outp = outputRead.Result;
                         debugStr = DateTime.Now + " - Any Errors" + err + "-" + outp + Environment.NewLine;
                         File.AppendAllText(tempPath + separator + "debug.txt", debugStr);
                     }

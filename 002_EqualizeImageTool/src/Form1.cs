@@ -145,11 +145,11 @@ public partial class Form1 : Form
 
 					if (debug)
 					{
-						// Both streams are read to the end before WaitForExit, so the child is
-						// never left blocked on a full pipe. Error output is read before standard
-						// output, so a child that fills its standard output first could still
-						// stall here.
-						debugMessage = DateTime.Now + " - Any Errors" + (processToRun.StandardError == null ? "" : processToRun.StandardError.ReadToEnd()) + "-" + (processToRun.StandardOutput == null ? "" : processToRun.StandardOutput.ReadToEnd()) + Environment.NewLine;
+						// Both streams are read to the end before WaitForExit, standard output in
+						// the background while error output is read, so the child is never left
+						// blocked on a full pipe.
+						var outputRead = processToRun.StandardOutput.ReadToEndAsync();
+						debugMessage = DateTime.Now + " - Any Errors" + (processToRun.StandardError == null ? "" : processToRun.StandardError.ReadToEnd()) + "-" + outputRead.Result + Environment.NewLine;
 						File.AppendAllText(parentDirectoryTool + separator + "debug.txt", debugMessage);
 					}
 
@@ -273,7 +273,8 @@ public partial class Form1 : Form
 
 				if (debug)
 				{
-					debugMessage = DateTime.Now + " - Any Errors" + (processAvisynth.StandardError == null ? "" : processAvisynth.StandardError.ReadToEnd()) + "-" + (processAvisynth.StandardOutput == null ? "" : processAvisynth.StandardOutput.ReadToEnd()) + Environment.NewLine;
+					var outputRead = processAvisynth.StandardOutput.ReadToEndAsync();
+					debugMessage = DateTime.Now + " - Any Errors" + (processAvisynth.StandardError == null ? "" : processAvisynth.StandardError.ReadToEnd()) + "-" + outputRead.Result + Environment.NewLine;
 					File.AppendAllText(parentDirectoryTool + separator + "debug.txt", debugMessage);
 				}
 
