@@ -356,10 +356,11 @@ namespace EqualizeImageTool
                         }
                         else
                         {
-                            // The stream is left open because Image.FromStream needs it for as
-                            // long as the image lives. Any file the branches above do not cover,
-                            // or that GDI+ cannot decode, falls into the dcraw fallbacks.
-                            TEMP_FILE = Image.FromStream(new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read));
+                            // The file is read into memory, because Image.FromStream needs its
+                            // stream for as long as the image lives; no file is left open. Any
+                            // file the branches above do not cover, or that GDI+ cannot decode,
+                            // falls into the dcraw fallbacks.
+                            TEMP_FILE = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
                         }
                     }
                     catch (System.Exception)
@@ -397,7 +398,7 @@ namespace EqualizeImageTool
                                 NDCRaw.DCRawResult result = dcRaw.Convert(newFile);
                                 System.IO.File.Delete(newFile);
                                 file = result.OutputFilename;
-                                TEMP_FILE = Image.FromStream(new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read));
+                                TEMP_FILE = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
 
                             }
                             catch (System.Exception)

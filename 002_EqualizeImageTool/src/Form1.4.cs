@@ -209,10 +209,9 @@ namespace EqualizeImageTool
                     }
                     else
                     {
-                        // The FileStream is left open because GDI+ needs its source stream alive
-                        // for the Image's lifetime; the file stays locked until the image is
-                        // disposed.
-                        originalImage = Image.FromStream(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                        // GDI+ needs its source stream alive for the Image's lifetime, so the
+                        // file is read into memory rather than left open and locked.
+                        originalImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName)));
                     }
                 }
                 catch (Exception)
@@ -253,7 +252,7 @@ namespace EqualizeImageTool
                             // produced by the converter.
                             File.Delete(inputPathFile);
                             fileName = result.OutputFilename;
-                            originalImage = Image.FromStream(new FileStream(fileName, FileMode.Open, FileAccess.Read));                            
+                            originalImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName)));                            
                         } catch (Exception)
                         {
                             // Every decoder failed; the message follows the current interface
@@ -312,8 +311,8 @@ namespace EqualizeImageTool
                     }
                 }
 
-                // The previous image is disposed before replacement, which also releases the
-                // stream and file lock held from its load.
+                // The previous image is disposed before replacement, which releases its GDI+
+                // handle.
                 if (pictureBox1.Image != null)
                 {
                     pictureBox1.Image.Dispose();
