@@ -242,6 +242,9 @@ namespace EqualizeImageTool
                     {
                         if (!string.IsNullOrWhiteSpace(openFile.FileName))
                         {
+                            // The original or crop preview shown while pressed is disposed once
+                            // replaced below; the two enhanced versions are kept.
+                            Image shown = pictureBox1.Image;
                             if (isApply && filteredImage != null)
                             {
 
@@ -324,6 +327,7 @@ namespace EqualizeImageTool
                                 fs.Close();
 
                             }
+                            if (shown != pictureBox1.Image && shown != filteredImage && shown != filteredSecondImage) { shown?.Dispose(); }
                         }
 
                     }
