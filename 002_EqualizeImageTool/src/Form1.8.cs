@@ -503,7 +503,7 @@ namespace EqualizeImageTool
                     int tHImageResize = im.Height;
                     if (tHImageResize % 2 != 0) tHImageResize = tHImageResize + 1;                    
                     bm2 = new Bitmap(tWImageResize, tHImageResize);
-                    Graphics graph = Graphics.FromImage(bm2);                   
+                    using Graphics graph = Graphics.FromImage(bm2);                   
                     graph.DrawImage(im, 0, 0, tWImageResize, tHImageResize);
                 }                                   
                 bm2.Save(filenamein, System.Drawing.Imaging.ImageFormat.Bmp);
