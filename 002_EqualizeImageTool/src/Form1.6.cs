@@ -867,7 +867,7 @@ namespace EqualizeImageTool
         /// </summary>
         private void SetTooltip(DrawToolTipEventArgs e)
         {
-            Font ft = new Font("Segoe UI", (float)8.75);
+            using Font ft = new Font("Segoe UI", (float)8.75);
             e.DrawBackground();
             e.DrawBorder();
             e.Graphics.DrawString(e.ToolTipText, ft, Brushes.Black, new PointF(2, 2));
