@@ -42,7 +42,7 @@ public partial class Form1 : Form
 				}
 
 				// Get image
-				FileStream originalImageStream = new FileStream(openFile.FileName, FileMode.Open, FileAccess.Read);
+				using FileStream originalImageStream = new FileStream(openFile.FileName, FileMode.Open, FileAccess.Read);
 				Image originalImage = Image.FromStream(originalImageStream);
 
 				// 274 is the EXIF Orientation tag; its first value byte selects the correction
