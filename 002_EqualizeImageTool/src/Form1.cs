@@ -549,8 +549,8 @@ public partial class Form1 : Form
 		{
 			if (!string.IsNullOrWhiteSpace(openFile.FileName))
 			{
-				FileStream originalImageStream = new FileStream(openFile.FileName, FileMode.Open, FileAccess.Read);
-				Image originalImage = Image.FromStream(originalImageStream);
+				using FileStream originalImageStream = new FileStream(openFile.FileName, FileMode.Open, FileAccess.Read);
+				using Image originalImage = Image.FromStream(originalImageStream);
 
 				var orientationId = 274;
 				var orientation = originalImage.PropertyItems.Select(x => x).FirstOrDefault(x => x.Id == orientationId);
