@@ -502,7 +502,7 @@ namespace Torvavik
         /// </summary>
         private static Bitmap AdjustSaturation(Bitmap Image, float saturation)
         {
-            Bitmap Image1 = (Bitmap)Image;
+            Bitmap Image1 = Image;
             Bitmap resultBitmap = new Bitmap(Image1.Width, Image1.Height);
             Graphics graphics = Graphics.FromImage(resultBitmap);
             // These are luminance weights, and they sum to 1.0. Saturation 1 gives the identity
@@ -555,7 +555,7 @@ namespace Torvavik
         /// </summary>
         private static Bitmap AdjustBrightness(Bitmap Image, int BrighVal, float ContrVal)
         {
-            Bitmap Image1 = (Bitmap)Image;
+            Bitmap Image1 = Image;
             // ColorMatrix works on channels scaled to 0..1, so the 0..255 brightness is divided by
             // 255. For example, -2 becomes about -0.0078.
             float fBrightness = BrighVal / 255.0f; // Dichiarazione variabile di Brightness
@@ -1118,7 +1118,7 @@ namespace Torvavik
                         else if (filebaseExt.ToLower() == ".webp")
                         {
                             byte[] webpBuffer = File.ReadAllBytes(filename);
-                            imageMain = new SimpleDecoder().DecodeFromBytes((byte[])webpBuffer, webpBuffer.Length);
+                            imageMain = new SimpleDecoder().DecodeFromBytes(webpBuffer, webpBuffer.Length);
                         }
                         else
                         {
@@ -1186,7 +1186,7 @@ namespace Torvavik
                         // rotation follows it.
                         if (addInitialRotation)
                         {
-                            var ObjItem = ((IList<PropertyItem>)(imageMain.PropertyItems)).Select(x => x).Where(x => x.Id == 274).FirstOrDefault();
+                            var ObjItem = imageMain.PropertyItems.Select(x => x).Where(x => x.Id == 274).FirstOrDefault();
 
                             if (ObjItem != null && ObjItem.Value != null && (ObjItem.Value).Count() > 0)
                             {
