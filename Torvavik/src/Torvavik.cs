@@ -502,8 +502,7 @@ namespace Torvavik
         /// </summary>
         private static Bitmap AdjustSaturation(Bitmap Image, float saturation)
         {
-            Bitmap Image1 = Image;
-            Bitmap resultBitmap = new Bitmap(Image1.Width, Image1.Height);
+            Bitmap resultBitmap = new Bitmap(Image.Width, Image.Height);
             Graphics graphics = Graphics.FromImage(resultBitmap);
             // These are luminance weights, and they sum to 1.0. Saturation 1 gives the identity
             // matrix and 0 gives grey. For example, 0.98 gives redToRed = 0.02 * 0.3086 + 0.98 =
@@ -541,8 +540,8 @@ namespace Torvavik
 
             newImageAttribs.SetColorMatrix(newColorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Default);
 
-            graphics.DrawImage(Image1, new Rectangle(0, 0, Image1.Width, Image1.Height),
-                                  0, 0, Image1.Width, Image1.Height, GraphicsUnit.Pixel, newImageAttribs);
+            graphics.DrawImage(Image, new Rectangle(0, 0, Image.Width, Image.Height),
+                                  0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, newImageAttribs);
 
             newImageAttribs.Dispose();
             graphics.Dispose();
@@ -555,11 +554,10 @@ namespace Torvavik
         /// </summary>
         private static Bitmap AdjustBrightness(Bitmap Image, int BrighVal, float ContrVal)
         {
-            Bitmap Image1 = Image;
             // ColorMatrix works on channels scaled to 0..1, so the 0..255 brightness is divided by
             // 255. For example, -2 becomes about -0.0078.
             float fBrightness = BrighVal / 255.0f; // Dichiarazione variabile di Brightness
-            Bitmap bitmap = new Bitmap(Image1.Width, Image1.Height); // Inizializzo la Bitmap
+            Bitmap bitmap = new Bitmap(Image.Width, Image.Height); // Inizializzo la Bitmap
             Graphics g = Graphics.FromImage(bitmap); // Inizializzo la grafica dell'immagine
             // La matrice di trasformazione
             ColorMatrix cmPicture = new ColorMatrix(new float[][]{
@@ -571,8 +569,8 @@ namespace Torvavik
 
             ImageAttributes attributes = new ImageAttributes(); // Inizializziamo l'attributo necessario per l'adattamento;
             attributes.SetColorMatrix(cmPicture); // Trasformazione dei colori dell'immagine.
-            g.DrawImage(Image1, new Rectangle(0, 0, Image1.Width, Image1.Height), 0, 0, 
-                Image1.Width, Image1.Height, GraphicsUnit.Pixel, attributes);  // Disegniamo l'immagine con la trasformazione appena creata
+            g.DrawImage(Image, new Rectangle(0, 0, Image.Width, Image.Height), 0, 0, 
+                Image.Width, Image.Height, GraphicsUnit.Pixel, attributes);  // Disegniamo l'immagine con la trasformazione appena creata
             attributes.Dispose(); // Eliminiamo attributes,
             g.Dispose(); // e g (Graphics) dichiarati precedentemente.
             return bitmap; // Restituisce l'immagine calcolata nella variabile bitmap.
@@ -1427,11 +1425,10 @@ namespace Torvavik
                         }
                     }
 
-                    string finalActualPath = imagefilenameResized;
                     // Input and output paths are the same file name. The equalizer does not
                     // overwrite it, because its result lands at that name plus "000000.bmp", as
                     // finalActualPathAdd expects.
-                    string finalresult = FilterAvisynth(executionpath, finalActualPath, imagefilenameResized, resol, width, height, denoise, hdr, hdrbr, autolevel, autolevelvalue,
+                    string finalresult = FilterAvisynth(executionpath, imagefilenameResized, imagefilenameResized, resol, width, height, denoise, hdr, hdrbr, autolevel, autolevelvalue,
                                                                                         sharp, sharpv, tweak, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightVal, highlightVal2, autolevelsMode, sharpMode,
                                                                                         deblur, deblurVal, deblurPro > 0, logProcess);
 
