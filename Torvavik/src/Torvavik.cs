@@ -914,10 +914,10 @@ namespace Torvavik
                     parameters = parameters + " 0";
                 }
                 string hueString = hueVal.ToString(CultureInfo.InvariantCulture);
-                string sandString = satVal.ToString(CultureInfo.InvariantCulture);
-                string gainString = brightVal.ToString(CultureInfo.InvariantCulture);
-                string offsetString = contVal.ToString(CultureInfo.InvariantCulture);
-                parameters = parameters + " " + hueString + " " + sandString + " " + gainString + " " + offsetString;
+                string satString = satVal.ToString(CultureInfo.InvariantCulture);
+                string brightString = brightVal.ToString(CultureInfo.InvariantCulture);
+                string contString = contVal.ToString(CultureInfo.InvariantCulture);
+                parameters = parameters + " " + hueString + " " + satString + " " + brightString + " " + contString;
 
                 if (autogamma)
                 {
