@@ -1428,7 +1428,7 @@ namespace Torvavik
                     // Input and output paths are the same file name. The equalizer does not
                     // overwrite it, because its result lands at that name plus "000000.bmp", as
                     // finalActualPathAdd expects.
-                    string finalresult = FilterAvisynth(executionpath, imagefilenameResized, imagefilenameResized, resol, width, height, denoise, hdr, hdrbr, autolevel, autolevelvalue,
+                    string sharpenStrength = FilterAvisynth(executionpath, imagefilenameResized, imagefilenameResized, resol, width, height, denoise, hdr, hdrbr, autolevel, autolevelvalue,
                                                                                         sharp, sharpv, tweak, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightVal, highlightVal2, autolevelsMode, sharpMode,
                                                                                         deblur, deblurVal, deblurPro > 0, logProcess);
 
@@ -1586,16 +1586,16 @@ namespace Torvavik
 
 
 
-                    string fileToDenoiseAdd = "";
+                    string denoisedFilePath = "";
                     // The denoiser writes the input stem plus "_filtered", as BMP when "-f=bmp" is
                     // passed and as JPEG otherwise. The expected name must match that choice.
                     if (denoisePro)
                     {
-                        fileToDenoiseAdd = Path.GetDirectoryName(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "/" + Path.GetFileNameWithoutExtension(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "_filtered.bmp";
+                        denoisedFilePath = Path.GetDirectoryName(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "/" + Path.GetFileNameWithoutExtension(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "_filtered.bmp";
                     }
                     else
                     {
-                        fileToDenoiseAdd = Path.GetDirectoryName(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "/" + Path.GetFileNameWithoutExtension(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "_filtered.jpg";
+                        denoisedFilePath = Path.GetDirectoryName(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "/" + Path.GetFileNameWithoutExtension(deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd) + "_filtered.jpg";
                     }
 
                     if (denoise)
@@ -1705,9 +1705,9 @@ namespace Torvavik
 
                     // If denoise produced no file, the pipeline continues with the previous
                     // stage's image.
-                    if (denoise && (!System.IO.File.Exists(fileToDenoiseAdd)))
+                    if (denoise && (!System.IO.File.Exists(denoisedFilePath)))
                     {
-                        fileToDenoiseAdd = deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd;
+                        denoisedFilePath = deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd;
                     }
 
 
@@ -1727,15 +1727,15 @@ namespace Torvavik
                         // using the strength returned by the equalizer pass.
                         string parametersSharpen = " 0 0.0 0 1.0 1";
 
-                        parametersSharpen = parametersSharpen + " " + finalresult;
+                        parametersSharpen = parametersSharpen + " " + sharpenStrength;
 
                         parametersSharpen = parametersSharpen + " 0 0.0 1.0 0.0 1.0 0 0 75 265 1";
 
-                        parametersSharpen = parametersSharpen + " \"" + fileToDenoiseAdd + "\"";
+                        parametersSharpen = parametersSharpen + " \"" + denoisedFilePath + "\"";
                         parametersSharpen = parametersSharpen + " " + width.ToString() + " " + height.ToString();
                         parametersSharpen = parametersSharpen + " 0";
 
-                        startInfoSharpen.Arguments = "\"" + fileToDenoiseAdd + "\"" + parametersSharpen;
+                        startInfoSharpen.Arguments = "\"" + denoisedFilePath + "\"" + parametersSharpen;
 
                         startInfoSharpen.CreateNoWindow = true;
                         startInfoSharpen.UseShellExecute = false;
@@ -1752,7 +1752,7 @@ namespace Torvavik
 
                         // The same naming rule as the main pass applies: output name plus
                         // "000000.bmp".
-                        denoiseSharpenFilePath = fileToDenoiseAdd + "000000.bmp";
+                        denoiseSharpenFilePath = denoisedFilePath + "000000.bmp";
 
                     }
 
@@ -1762,7 +1762,7 @@ namespace Torvavik
 
                     // The last stage that ran wins, in this order: deferred sharpen, denoise,
                     // external deblur, equalizer output.
-                    MemoryStream outmemobmp = new MemoryStream(File.ReadAllBytes(denoiseSharpen ? denoiseSharpenFilePath : denoise ? fileToDenoiseAdd : deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd));
+                    MemoryStream outmemobmp = new MemoryStream(File.ReadAllBytes(denoiseSharpen ? denoiseSharpenFilePath : denoise ? denoisedFilePath : deblur && deblurPro > 0 ? deblurFinalActualPathAdd : finalActualPathAdd));
                     
                     Image inputImage = Image.FromStream(outmemobmp);
                     // This BMP copy is deleted below unless temp files are kept.
@@ -1801,9 +1801,9 @@ namespace Torvavik
                             File.Delete(imagefilenameResizedBack);
                             File.Delete(finalActualPathAdd);
                             File.Delete(tempFilename);
-                            if (denoise && File.Exists(fileToDenoiseAdd))
+                            if (denoise && File.Exists(denoisedFilePath))
                             {
-                                File.Delete(fileToDenoiseAdd);
+                                File.Delete(denoisedFilePath);
                             }
                             if (deblur && deblurPro > 0 && File.Exists(deblurFinalActualPathAdd))
                             {
