@@ -296,7 +296,7 @@ namespace Torvavik
                 if (PropertyItems != null && PropertyItems.Count() > 0)
                 {
                     Image imgNew;
-                    byte[] patinfobyt = new byte[2] { 1, 0 };
+                    byte[] normalOrientation = new byte[2] { 1, 0 };
 
                     string fileNameOutput = Filename + ".temp";
                     EncoderParameters encoderParams = new EncoderParameters(1);
@@ -324,13 +324,13 @@ namespace Torvavik
                     PropertyItems[0].Len = 2;
                     // Orientation value 1 (stored as the two bytes 1, 0, an unsigned short) means
                     // "as stored", so viewers show the pixels unchanged.
-                    PropertyItems[0].Value = patinfobyt;
+                    PropertyItems[0].Value = normalOrientation;
                     imgNew.SetPropertyItem(PropertyItems[0]);
 
                     PropertyItems[0].Id = 20521;
                     PropertyItems[0].Type = 3;
                     PropertyItems[0].Len = 2;
-                    PropertyItems[0].Value = patinfobyt;
+                    PropertyItems[0].Value = normalOrientation;
                     imgNew.SetPropertyItem(PropertyItems[0]);
 
                     fileNameOutput = Filename + ".temp";
@@ -1184,13 +1184,13 @@ namespace Torvavik
                         // rotation follows it.
                         if (addInitialRotation)
                         {
-                            var ObjItem = imageMain.PropertyItems.Select(x => x).Where(x => x.Id == 274).FirstOrDefault();
+                            var orientationItem = imageMain.PropertyItems.Select(x => x).Where(x => x.Id == 274).FirstOrDefault();
 
-                            if (ObjItem != null && ObjItem.Value != null && (ObjItem.Value).Count() > 0)
+                            if (orientationItem != null && orientationItem.Value != null && (orientationItem.Value).Count() > 0)
                             {
                                 // Only the first byte of the orientation value is inspected, the
                                 // low byte of the little-endian short, which holds values up to 8.
-                                byte value = ObjItem.Value[0];
+                                byte value = orientationItem.Value[0];
                                 //8 - Rotated 90 left
                                 if (value == 8)
                                 {
