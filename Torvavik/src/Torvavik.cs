@@ -605,11 +605,11 @@ namespace Torvavik
                     Image imageExif = null;
                     try
                     {
-                        MemoryStream inputImage = new MemoryStream(File.ReadAllBytes(tempfilename));
-                        imageInput = Image.FromStream(inputImage);
+                        MemoryStream inputStream = new MemoryStream(File.ReadAllBytes(tempfilename));
+                        imageInput = Image.FromStream(inputStream);
 
-                        MemoryStream exifImage = new MemoryStream(File.ReadAllBytes(exiffilename));
-                        imageExif = Image.FromStream(exifImage);
+                        MemoryStream exifStream = new MemoryStream(File.ReadAllBytes(exiffilename));
+                        imageExif = Image.FromStream(exifStream);
                     }
                     catch
                     {
