@@ -435,9 +435,9 @@ namespace Torvavik
                         {
                             for (int offsetY = 2; offsetY < height - 2; offsetY++)
                             {
-                                double blue = 0.0;
-                                double green = 0.0;
                                 double red = 0.0;
+                                double green = 0.0;
+                                double blue = 0.0;
 
                                 for (int filterX = 0; filterX < 5; filterX++)
                                 {
@@ -449,18 +449,18 @@ namespace Torvavik
                                         // uses Stride rather than 3 * width.
                                         int index = (imageY * bmpData.Stride + 3 * imageX);
 
-                                        blue += pixels[index + 2] * filter[filterX, filterY];
+                                        red += pixels[index + 2] * filter[filterX, filterY];
                                         green += pixels[index + 1] * filter[filterX, filterY];
-                                        red += pixels[index] * filter[filterX, filterY];
+                                        blue += pixels[index] * filter[filterX, filterY];
                                     }
 
                                     int position = (offsetY * bmpData.Stride + 3 * offsetX);
 
                                     // Results are clamped to 0..255 because negative kernel
                                     // weights can push them outside the byte range.
-                                    int r = Math.Min(Math.Max((int)(bias * blue + factor * pixels[position + 2]), 0), 255);
+                                    int r = Math.Min(Math.Max((int)(bias * red + factor * pixels[position + 2]), 0), 255);
                                     int g = Math.Min(Math.Max((int)(bias * green + factor * pixels[position + 1]), 0), 255);
-                                    int b = Math.Min(Math.Max((int)(bias * red + factor * pixels[position]), 0), 255);
+                                    int b = Math.Min(Math.Max((int)(bias * blue + factor * pixels[position]), 0), 255);
 
                                     result[offsetX, offsetY] = Color.FromArgb(r, g, b);
                                 }
