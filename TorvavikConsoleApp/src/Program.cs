@@ -26,9 +26,9 @@ namespace TorvavikConsoleApp
             double shadowVal = 0.5;
             bool autolevel = true;
             double autolevelVal = 1.0;
-            bool manual = true;
+            bool sharp = true;
             int sharpVal = 1;
-            bool l_sharp = true;
+            bool manual = true;
             double hueVal = 0.0;
             double satVal = 0.98;
             double brightVal = -2.0;
@@ -293,11 +293,11 @@ namespace TorvavikConsoleApp
                         autolevelMode = autolevelModeValPar;
                 }
             }
-            // Index 14 sets manual, and index 16 below sets l_sharp.
+            // Index 14 sets sharp, and index 16 below sets manual.
             if (args.Length > 14)
             {
                 if (args[14].Trim() == "0")
-                    manual = false;
+                    sharp = false;
             }
             // sharpVal accepts only 1, 2 or 3; 0 or 4 keeps 1.
             if (args.Length > 15)
@@ -313,7 +313,7 @@ namespace TorvavikConsoleApp
             if (args.Length > 16)
             {
                 if (args[16].Trim() == "0")
-                    l_sharp  = false;
+                    manual  = false;
             }
             if (args.Length > 17)
             {
@@ -501,7 +501,7 @@ namespace TorvavikConsoleApp
             // setting leaves denoisePro false.
             bool.TryParse(ConfigurationManager.AppSettings["denoisePro"], out denoisePro);
             //run torvavik processing procedure
-            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, manual, sharpVal, l_sharp, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, vignetteSpread, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
+            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, vignetteSpread, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
 
         }
     }
