@@ -48,7 +48,7 @@ namespace TorvavikConsoleApp
             int hCrop = 0;
             bool deblur = false;
             int deblurVal = 15;
-            int vignetteSpread = 80;
+            int deblurSize = 80;
             // With no arguments the tool exits silently, without printing help; args[0] is
             // dereferenced below, so this guard must stay before any use of it.
             if (args.Length < 1)
@@ -480,11 +480,11 @@ namespace TorvavikConsoleApp
             // either help text.
             if (args.Length > 35)
             {
-                int vignetteSpreadPar = 0;
-                if (Int32.TryParse(args[35], System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out vignetteSpreadPar))
+                int deblurSizePar = 0;
+                if (Int32.TryParse(args[35], System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out deblurSizePar))
                 {
-                    if (vignetteSpreadPar >= 0 && vignetteSpreadPar <= 120)
-                        vignetteSpread = vignetteSpreadPar;
+                    if (deblurSizePar >= 0 && deblurSizePar <= 120)
+                        deblurSize = deblurSizePar;
                 }
             }
             // Both strings are passed to Filter empty.
@@ -501,7 +501,7 @@ namespace TorvavikConsoleApp
             // setting leaves denoisePro false.
             bool.TryParse(ConfigurationManager.AppSettings["denoisePro"], out denoisePro);
             //run torvavik processing procedure
-            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, vignetteSpread, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
+            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, deblurSize, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
 
         }
     }
