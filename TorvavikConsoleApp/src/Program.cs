@@ -488,8 +488,8 @@ namespace TorvavikConsoleApp
                 }
             }
             // Both strings are passed to Filter empty.
-            string attention = "";
-            string deleteAttention = "";
+            string tempFolder = "";
+            string executionPath = "";
             // This line uses the same two-letter culture test as the help, so the waiting message
             // matches the language of the plain help switch.
             if (cultureCode.ToLower().StartsWith("it"))
@@ -501,7 +501,7 @@ namespace TorvavikConsoleApp
             // setting leaves denoisePro false.
             bool.TryParse(ConfigurationManager.AppSettings["denoisePro"], out denoisePro);
             //run torvavik processing procedure
-            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, deblurSize, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
+            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, deblurSize, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, tempFolder, executionPath, denoisePro, deblur_pro);
 
         }
     }
