@@ -26,9 +26,9 @@ namespace TorvavikConsoleApp
             double shadowVal = 0.5;
             bool autolevel = true;
             double autolevelVal = 1.0;
-            bool manual = true;
+            bool sharp = true;
             int sharpVal = 1;
-            bool l_sharp = true;
+            bool manual = true;
             double hueVal = 0.0;
             double satVal = 0.98;
             double brightVal = -2.0;
@@ -48,7 +48,7 @@ namespace TorvavikConsoleApp
             int hCrop = 0;
             bool deblur = false;
             int deblurVal = 15;
-            int vignetteSpread = 80;
+            int deblurSize = 80;
             // With no arguments the tool exits silently, without printing help; args[0] is
             // dereferenced below, so this guard must stay before any use of it.
             if (args.Length < 1)
@@ -293,11 +293,11 @@ namespace TorvavikConsoleApp
                         autolevelMode = autolevelModeValPar;
                 }
             }
-            // Index 14 sets manual, and index 16 below sets l_sharp.
+            // Index 14 sets sharp, and index 16 below sets manual.
             if (args.Length > 14)
             {
                 if (args[14].Trim() == "0")
-                    manual = false;
+                    sharp = false;
             }
             // sharpVal accepts only 1, 2 or 3; 0 or 4 keeps 1.
             if (args.Length > 15)
@@ -313,7 +313,7 @@ namespace TorvavikConsoleApp
             if (args.Length > 16)
             {
                 if (args[16].Trim() == "0")
-                    l_sharp  = false;
+                    manual  = false;
             }
             if (args.Length > 17)
             {
@@ -480,16 +480,16 @@ namespace TorvavikConsoleApp
             // either help text.
             if (args.Length > 35)
             {
-                int vignetteSpreadPar = 0;
-                if (Int32.TryParse(args[35], System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out vignetteSpreadPar))
+                int deblurSizePar = 0;
+                if (Int32.TryParse(args[35], System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out deblurSizePar))
                 {
-                    if (vignetteSpreadPar >= 0 && vignetteSpreadPar <= 120)
-                        vignetteSpread = vignetteSpreadPar;
+                    if (deblurSizePar >= 0 && deblurSizePar <= 120)
+                        deblurSize = deblurSizePar;
                 }
             }
             // Both strings are passed to Filter empty.
-            string attention = "";
-            string deleteAttention = "";
+            string tempFolder = "";
+            string executionPath = "";
             // This line uses the same two-letter culture test as the help, so the waiting message
             // matches the language of the plain help switch.
             if (cultureCode.ToLower().StartsWith("it"))
@@ -501,7 +501,7 @@ namespace TorvavikConsoleApp
             // setting leaves denoisePro false.
             bool.TryParse(ConfigurationManager.AppSettings["denoisePro"], out denoisePro);
             //run torvavik processing procedure
-            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, manual, sharpVal, l_sharp, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, vignetteSpread, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, attention, deleteAttention, denoisePro, deblur_pro);
+            Torvavik.Torvavik.Filter(filename, outputFile, version, rotation, resize, resizeVal, denoise, redeye, redeyeVal, shadow, shadowVal, autolevel, autolevelVal, sharp, sharpVal, manual, hueVal, satVal, brightVal, contVal, autogamma, highlight, highlightThresh, highlightStrenght, autolevelMode, sharpMode, deblur, deblurVal, deblurSize, true, flipX, flipY, xCrop, yCrop, wCrop, hCrop, jpegquality, tempFolder, executionPath, denoisePro, deblur_pro);
 
         }
     }
