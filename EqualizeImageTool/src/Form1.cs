@@ -796,12 +796,12 @@ public partial class Form1 : Form
 			if (radioButtonIta.Checked)
 			{
 				File.WriteAllText(parentDirectoryTool + separator + "leggimi.txt", textToWrite);
-				Process myProcess = Process.Start(parentDirectoryTool + separator + "leggimi.txt");
+				Process.Start(parentDirectoryTool + separator + "leggimi.txt");
 			}
 			else
 			{
 				File.WriteAllText(parentDirectoryTool + separator + "readme.txt", textToWrite);
-				Process myProcess = Process.Start(parentDirectoryTool + separator + "readme.txt");
+				Process.Start(parentDirectoryTool + separator + "readme.txt");
 			}
 		}
 		catch (Exception exp)
