@@ -114,7 +114,7 @@ public partial class Form1 : Form
 				originalImageStream.Close();
 
 				// red eyes correction
-				bool isrededitApplied = false;
+				bool redEyesApplied = false;
 				if (redeyecheckbox.Checked)
 				{
 
@@ -127,8 +127,8 @@ public partial class Form1 : Form
 					ProcessStartInfo info = new ProcessStartInfo();
 					info.FileName = "equalizer"+separator+"RedEye.exe";
 
-					string redirediting = Path.GetDirectoryName(imagetofilter) + separator + Path.GetFileNameWithoutExtension(imagetofilter) + "_redeyes.bmp";
-					info.Arguments = "\"" + imagetofilter + "\" \"" + redirediting + "\" "+numericUpDownRedEyes.Value.ToString(CultureInfo.InvariantCulture);
+					string redEyesFile = Path.GetDirectoryName(imagetofilter) + separator + Path.GetFileNameWithoutExtension(imagetofilter) + "_redeyes.bmp";
+					info.Arguments = "\"" + imagetofilter + "\" \"" + redEyesFile + "\" "+numericUpDownRedEyes.Value.ToString(CultureInfo.InvariantCulture);
 					info.CreateNoWindow = true;
 					info.UseShellExecute = false;
 					// Output is redirected only in debug mode; otherwise StandardError and
@@ -158,10 +158,10 @@ public partial class Form1 : Form
 					// The red-eye result is used only if the tool wrote its output file; if not,
 					// equalization proceeds on the plain resized image and nothing extra is
 					// deleted.
-					if (File.Exists(redirediting))
+					if (File.Exists(redEyesFile))
 					{
-						imagetofilter = redirediting;
-						isrededitApplied = true;
+						imagetofilter = redEyesFile;
+						redEyesApplied = true;
 					}
 				}
 
@@ -172,7 +172,7 @@ public partial class Form1 : Form
 				}
 
 				// Run process filter to enhace the image
-				string originalCVS = imagetofilter;
+				string equalizerInput = imagetofilter;
 				// The argument list is positional: input path, then HDR flag, shadow, autolevel
 				// flag and value, a fixed 0, spatial 6, manual flag, hue, saturation, brightness,
 				// contrast, gamma flag, highlight flag, two highlight values, autolevel mode,
@@ -258,7 +258,7 @@ public partial class Form1 : Form
 				arguments += " \"" + imagetofilter + "\"";
 				arguments += " " + width.ToString() + " " + height.ToString();
 				// The input path is quoted and comes first, ahead of the option list built above.
-				infoAvisynth.Arguments = "\"" + originalCVS + "\"" + arguments;
+				infoAvisynth.Arguments = "\"" + equalizerInput + "\"" + arguments;
 
 
 				infoAvisynth.CreateNoWindow = true;
@@ -321,9 +321,9 @@ public partial class Form1 : Form
 					// finished result.
 					File.Delete(todelete);
 					File.Delete(fileBitmap);
-					if (isrededitApplied)
+					if (redEyesApplied)
 					{
-						// imagetofilter points at the red-eye file only when isrededitApplied is
+						// imagetofilter points at the red-eye file only when redEyesApplied is
 						// set, so the resized file is never deleted twice.
 						File.Delete(imagetofilter);
 					}
