@@ -189,12 +189,12 @@ public partial class Form1 : Form
 					arguments += " 0";
 
 				// set shadow
-				string textBoxShadow = "0.5";
+				string shadow = "0.5";
 				// A decimal's invariant string is never blank, so the control value always
 				// replaces the default here and in the similar checks below.
 				if (!string.IsNullOrWhiteSpace(numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxShadow = numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxShadow;
+					shadow = numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + shadow;
 
 				// set autolevel
 				if (autolevel.Checked)
@@ -202,28 +202,28 @@ public partial class Form1 : Form
 				else
 					arguments += " 0";
 
-				string textBoxAutoLevel = "1.0";
+				string autoLevelValue = "1.0";
 				if (!string.IsNullOrWhiteSpace(numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxAutoLevel = numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxAutoLevel;
+					autoLevelValue = numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + autoLevelValue;
 
 				arguments += " 0";
 
-				string textBoxSpatial = "6";
-				arguments += " " + textBoxSpatial;
+				string spatial = "6";
+				arguments += " " + spatial;
 
 				if (manualChk.Checked)
 					arguments += " 1";
 				else
 					arguments += " 0";
 
-				string textBoxHue = huenumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxSat = satnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxBri = brightnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxCont = contUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string hue = huenumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string saturation = satnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string brightness = brightnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string contrast = contUpDown.Value.ToString(CultureInfo.InvariantCulture);
 
-				arguments += " " + textBoxHue + " " + textBoxSat + " " + textBoxBri + " " +
-					textBoxCont;
+				arguments += " " + hue + " " + saturation + " " + brightness + " " +
+					contrast;
 
 				if (checkBoxgamma.Checked)
 					arguments += " 1";
@@ -235,15 +235,15 @@ public partial class Form1 : Form
 				else
 					arguments += " 0";
 
-				string textBoxHighL = "75";
+				string highlight = "75";
 				if (!string.IsNullOrWhiteSpace(numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxHighL = numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxHighL;
+					highlight = numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + highlight;
 
-				string textBoxHighL2 = "265";
+				string highlight2 = "265";
 				if (!string.IsNullOrWhiteSpace(numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxHighL2 = numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxHighL2;
+					highlight2 = numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + highlight2;
 				// Autolevel mode is 2, 3 or 4 for the matching radio buttons, and 1 otherwise.
 				if (radioButtonAutolevels2.Checked)
 					arguments += " 2";
