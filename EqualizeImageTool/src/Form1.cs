@@ -817,29 +817,29 @@ public partial class Form1 : Form
 	/// async void returns at once, so a caller cannot await completion. Opacity steps by 0.05 every
 	/// interval ms, about 20 steps, or 1.6 s at the default 80.
 	/// </summary>
-	async void FadeIn(Form o, int interval = 80)
+	async void FadeIn(Form form, int interval = 80)
 	{
 		//Object is not fully invisible. Fade it in
-		while (o.Opacity < 1.0)
+		while (form.Opacity < 1.0)
 		{
 			await Task.Delay(interval);
-			o.Opacity += 0.05;
+			form.Opacity += 0.05;
 		}
 		// Floating-point steps may overshoot, so the final value is set exactly.
-		o.Opacity = 1; //make fully visible      
+		form.Opacity = 1; //make fully visible      
 	}
 
 	//Fade out
-	async void FadeOut(Form o, int interval = 80)
+	async void FadeOut(Form form, int interval = 80)
 	{
 		//Object is fully visible. Fade it out
-		while (o.Opacity > 0.0)
+		while (form.Opacity > 0.0)
 		{
 			await Task.Delay(interval);
-			o.Opacity -= 0.05;
+			form.Opacity -= 0.05;
 		}
 		// The same clamp applies when fading out.
-		o.Opacity = 0; //make fully invisible      
+		form.Opacity = 0; //make fully invisible      
 	}
 
 	public Cropper.CropRectangle rect;
