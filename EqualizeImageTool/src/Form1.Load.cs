@@ -40,24 +40,24 @@ namespace EqualizeImageTool
             }
 
             //check language
-            bool ckLanguage = false;
+            bool isItalian = false;
             try
             {
                 // A culture name shorter than two characters, such as the invariant culture's
                 // empty name, makes Substring throw; the catch then leaves English selected.
                 if (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().Substring(0, 2).ToLower() == "it")
                 {
-                    ckLanguage = true;
+                    isItalian = true;
                 }
             }
             catch
             { }
 
-            bool getAndroidCheck = false;
+            bool androidMessageDismissed = false;
             //check dir temp
             if (!System.IO.Directory.Exists(tempPath))
             {
-                if (ckLanguage)
+                if (isItalian)
                 {
                     xDialog.MsgBox.Show("ATTENZIONE! Creare manualmente la cartella: " + tempPath, "", xDialog.MsgBox.Buttons.OK, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
                 }
@@ -99,7 +99,7 @@ namespace EqualizeImageTool
                             {
                                 if (oneLine.Trim() == "1")
                                 {
-                                    getAndroidCheck = true;
+                                    androidMessageDismissed = true;
                                 }
                             }
 
@@ -124,10 +124,10 @@ namespace EqualizeImageTool
                 }
 
 
-                if (getAndroidCheck == false)
+                if (androidMessageDismissed == false)
                 {
                     DialogResult res;
-                    if (ckLanguage)
+                    if (isItalian)
                     {
                         res = xDialog.MsgBox.Show("Vai sul Playstore dal tuo tablet/smartphone Android e cerca Torvavik!\nVuoi ancora visualizzare questo messaggio?", "Torvavik per Android", xDialog.MsgBox.Buttons.YesNo, xDialog.MsgBox.Icon.None, xDialog.MsgBox.AnimateStyle.FadeIn);
                     }
@@ -173,20 +173,20 @@ namespace EqualizeImageTool
                 }
                 else
                 {
-                    System.Collections.Generic.List<string> arrayFileEle1 = null;
+                    System.Collections.Generic.List<string> settings = null;
                     using (System.IO.StreamReader file = new System.IO.StreamReader(tempPath + separator + "TorvavikSettingsDefinitiveVersion.ini"))
                     {
                         try
                         {
                             // On an empty file ReadLine returns null and Split throws;
-                            // arrayFileEle1 then stays null, and the check below writes the
+                            // settings then stays null, and the check below writes the
                             // defaults again.
-                            arrayFileEle1 = file.ReadLine().Split(';').ToList();
+                            settings = file.ReadLine().Split(';').ToList();
 
                             // A setting without '=' makes Split('=')[1] throw; the catch below
-                            // then leaves proc true while arrayFileEle1 is already filled, so the
+                            // then leaves proc true while settings is already filled, so the
                             // file is not rewritten. Only an exact "proc=0" turns processing off.
-                            if (arrayFileEle1.Where(x => x.Split('=')[0] == "proc" && x.Split('=')[1] == "0").Count() > 0)
+                            if (settings.Where(x => x.Split('=')[0] == "proc" && x.Split('=')[1] == "0").Count() > 0)
                             {
                                 proc = false;
                             }
@@ -200,7 +200,7 @@ namespace EqualizeImageTool
 
                     // Null here means the file could not be read or was empty. An existing file
                     // with any first line is never replaced, even if it lacks some keys.
-                    if (arrayFileEle1 == null)
+                    if (settings == null)
                     {
                         try
                         {
@@ -208,7 +208,7 @@ namespace EqualizeImageTool
                             {
                                 string textWrt = "original=1;denoise=0;level_shadows=1;denoise_level_shadows=0;denoise_level_shadows_lowsharp=1;denoise_level_shadows_highsharp=0;light_level_shadows=1;light_denoise_level_shadows=0;light_denoise_level_shadows_lowsharp=1;light_denoise_level_shadows_highsharp=0;denoise_level_redeye_lowsharp=1;denoise_level_redeye_highsharp=0;light_denoise_level_redeye_lowsharp=1;light_denoise_level_redeye_highsharp=0;level_shadows_lowsharp=0;light_level_shadows_lowsharp=0;version=3;format=jpg;jpeg=94;proc=1;resizeFolder=0;resizeWidthFolder=2400";
                                 sw.WriteLine(textWrt);
-                                arrayFileEle1 = textWrt.Split(';').ToList();
+                                settings = textWrt.Split(';').ToList();
                             }
                         }
                         catch (System.Exception)
@@ -248,9 +248,9 @@ namespace EqualizeImageTool
                     // the catch then skips the rest of the list.
                     string[] fileList = System.IO.Directory.GetFiles(tempPath, "*.*", System.IO.SearchOption.TopDirectoryOnly);
                     // delete one by one:
-                    foreach (string filesD in fileList.Where(s => System.IO.Path.GetFileName(s) != "debug.txt" && System.IO.Path.GetFileName(s) != "TorvavikSettingsDefinitiveVersion.ini" && System.IO.Path.GetFileName(s) != "AndroidCheck.ini" && System.IO.Path.GetFileName(s) != "DeblurCheck.ini").ToArray())
+                    foreach (string fileToDelete in fileList.Where(s => System.IO.Path.GetFileName(s) != "debug.txt" && System.IO.Path.GetFileName(s) != "TorvavikSettingsDefinitiveVersion.ini" && System.IO.Path.GetFileName(s) != "AndroidCheck.ini" && System.IO.Path.GetFileName(s) != "DeblurCheck.ini").ToArray())
                     {
-                        System.IO.File.Delete(filesD);
+                        System.IO.File.Delete(fileToDelete);
                     }
                 }
             }
@@ -259,7 +259,7 @@ namespace EqualizeImageTool
 
             }
 
-            if (ckLanguage)
+            if (isItalian)
             {
                 radioButtonIta.Checked = true;
             }
@@ -268,7 +268,7 @@ namespace EqualizeImageTool
                 radioButtonEng.Checked = true;
             }
 
-            // The culture is switched only after ckLanguage has been taken from the user's
+            // The culture is switched only after isItalian has been taken from the user's
             // culture, so the Italian/English choice still follows the system. From here on,
             // decimals format and parse with '.'.
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(@"en-GB");
@@ -289,7 +289,7 @@ namespace EqualizeImageTool
                 {
                     string file = args[1];
                     string file_ext = System.IO.Path.GetExtension(file);
-                    Image TEMP_FILE = null;
+                    Image loadedImage = null;
 
                     try
                     {
@@ -298,60 +298,60 @@ namespace EqualizeImageTool
                         // converted copy, not the original.
                         if (file_ext.ToLower() == ".pbm" || file_ext.ToLower() == ".pgm" || file_ext.ToLower() == ".pnm" || file_ext.ToLower() == ".ppm")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.PnmReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.PnmReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".tga")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.TgaReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.TgaReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".pcc" || file_ext.ToLower() == ".pcx")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.PcxReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.PcxReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".bw" || file_ext.ToLower() == ".rgb" || file_ext.ToLower() == ".rgba" || file_ext.ToLower() == ".sgi" || file_ext.ToLower() == ".int" || file_ext.ToLower() == ".inta")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.SgiReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.SgiReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".ras" || file_ext.ToLower() == ".sun")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.RasReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.RasReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".dcm" || file_ext.ToLower() == ".dicom")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.DicomReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.DicomReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".xpm")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.XpmReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.XpmReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".cut")
                         {
-                            TEMP_FILE = DmitryBrant.ImageFormats.CutReader.Load(file);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = DmitryBrant.ImageFormats.CutReader.Load(file);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else if (file_ext.ToLower() == ".webp")
                         {
-                            byte[] arrayEle = System.IO.File.ReadAllBytes(file);
+                            byte[] webpBytes = System.IO.File.ReadAllBytes(file);
 
                             Imazen.WebP.SimpleDecoder dec = new Imazen.WebP.SimpleDecoder();
-                            TEMP_FILE = dec.DecodeFromBytes(arrayEle, arrayEle.Length);
+                            loadedImage = dec.DecodeFromBytes(webpBytes, webpBytes.Length);
 
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         else
@@ -360,7 +360,7 @@ namespace EqualizeImageTool
                             // stream for as long as the image lives; no file is left open. Any
                             // file the branches above do not cover, or that GDI+ cannot decode,
                             // falls into the dcraw fallbacks.
-                            TEMP_FILE = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
+                            loadedImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
                         }
                     }
                     catch (System.Exception)
@@ -380,8 +380,8 @@ namespace EqualizeImageTool
                             process = Process.Start(processInfo);
                             // If dcraw writes nothing usable, FromStream throws, and the full
                             // NDCRaw conversion below is tried.
-                            TEMP_FILE = Image.FromStream(process.StandardOutput.BaseStream);
-                            TEMP_FILE.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
+                            loadedImage = Image.FromStream(process.StandardOutput.BaseStream);
+                            loadedImage.Save(tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp");
                             file = tempPath + separator + System.IO.Path.GetFileNameWithoutExtension(file) + "_fromraw.bmp";
                         }
                         catch (System.Exception)
@@ -398,7 +398,7 @@ namespace EqualizeImageTool
                                 NDCRaw.DCRawResult result = dcRaw.Convert(newFile);
                                 System.IO.File.Delete(newFile);
                                 file = result.OutputFilename;
-                                TEMP_FILE = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
+                                loadedImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
 
                             }
                             catch (System.Exception)
@@ -422,51 +422,51 @@ namespace EqualizeImageTool
                     // 0x0112 is the EXIF Orientation tag. Only the first byte of its value is
                     // read, so values 2 to 8 select a flip or rotation. A missing tag, or a value
                     // of 1 or above 8, leaves the image as decoded.
-                    PropertyItem orientation = TEMP_FILE.PropertyItems.Select(x => x).FirstOrDefault(x => x.Id == 0x0112);
+                    PropertyItem orientation = loadedImage.PropertyItems.Select(x => x).FirstOrDefault(x => x.Id == 0x0112);
                     if (orientation != null)
                     {
                         if (orientation.Value != null)
                         {
                             if (orientation.Value.Count() > 0)
                             {
-                                byte bit1 = orientation.Value[0];
-                                if (bit1 == 2)
+                                byte orientationValue = orientation.Value[0];
+                                if (orientationValue == 2)
                                 {
                                     // mirror the image
-                                    TEMP_FILE.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                                    loadedImage.RotateFlip(RotateFlipType.RotateNoneFlipX);
                                 }
 
-                                if (bit1 == 3)
+                                if (orientationValue == 3)
                                 {
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate180FlipNone);
                                 }
 
-                                if (bit1 == 4)
-                                {
-                                    // mirror the image
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate180FlipX);
-                                }
-
-                                if (bit1 == 5)
+                                if (orientationValue == 4)
                                 {
                                     // mirror the image
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate90FlipX);
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate180FlipX);
                                 }
 
-                                if (bit1 == 6)
-                                {
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                                }
-
-                                if (bit1 == 7)
+                                if (orientationValue == 5)
                                 {
                                     // mirror the image
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate270FlipX);
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate90FlipX);
                                 }
 
-                                if (bit1 == 8)
+                                if (orientationValue == 6)
                                 {
-                                    TEMP_FILE.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                }
+
+                                if (orientationValue == 7)
+                                {
+                                    // mirror the image
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate270FlipX);
+                                }
+
+                                if (orientationValue == 8)
+                                {
+                                    loadedImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                 }
                             }
                         }
@@ -481,9 +481,9 @@ namespace EqualizeImageTool
                     }
 
                     openFile.FileName = file;
-                    int width = TEMP_FILE.Width;
-                    int height = TEMP_FILE.Height;
-                    pictureBox1.Image = TEMP_FILE;
+                    int width = loadedImage.Width;
+                    int height = loadedImage.Height;
+                    pictureBox1.Image = loadedImage;
 
                     // get the rectangle
                     Rectangle imageRect = GetImageRectangle();
@@ -502,7 +502,7 @@ namespace EqualizeImageTool
                     pictureBoxChange.Visible = false; pictureBoxMouse.Visible = false;
 
                     // Rotation and flip counters start from zero because orientation was already
-                    // applied to TEMP_FILE.
+                    // applied to loadedImage.
                     rotation = 0;
                     flipy = 0;
                     flipx = 0;
