@@ -80,8 +80,7 @@ namespace EqualizeImageTool
                     {
                         using (System.IO.StreamWriter sw = new System.IO.StreamWriter(tempPath + separator + "AndroidCheck.ini", false))
                         {
-                            string textWrt = "0";
-                            sw.WriteLine(textWrt);
+                            sw.WriteLine("0");
                         }
                     }
                     catch (Exception)
@@ -117,8 +116,7 @@ namespace EqualizeImageTool
                     {
                         using (System.IO.StreamWriter sw = new System.IO.StreamWriter(tempPath + separator + "AndroidCheck.ini", false))
                         {
-                            string textWrt = "0";
-                            sw.WriteLine(textWrt);
+                            sw.WriteLine("0");
                         }
                     }
                 }
@@ -142,8 +140,7 @@ namespace EqualizeImageTool
                     {
                         using (System.IO.StreamWriter sw = new System.IO.StreamWriter(tempPath + separator + "AndroidCheck.ini", false))
                         {
-                            string textWrt = "1";
-                            sw.WriteLine(textWrt);
+                            sw.WriteLine("1");
                         }
                     }
                 }
@@ -481,8 +478,6 @@ namespace EqualizeImageTool
                     }
 
                     openFile.FileName = file;
-                    int width = loadedImage.Width;
-                    int height = loadedImage.Height;
                     pictureBox1.Image = loadedImage;
 
                     // get the rectangle
