@@ -103,39 +103,39 @@ namespace EqualizeImageTool
                     // true.
                     if (!File.Exists(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini"))
                     {                        
-                        using (StreamWriter sr = new StreamWriter(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini", false))
+                        using (StreamWriter sw = new StreamWriter(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini", false))
                         {
                             string toWrite = "original=1;denoise=0;level_shadows=1;denoise_level_shadows=0;denoise_level_shadows_lowsharp=1;denoise_level_shadows_highsharp=0;light_level_shadows=1;light_denoise_level_shadows=0;light_denoise_level_shadows_lowsharp=1;light_denoise_level_shadows_highsharp=0;denoise_level_redeye_lowsharp=1;denoise_level_redeye_highsharp=0;light_denoise_level_redeye_lowsharp=1;light_denoise_level_redeye_highsharp=0;level_shadows_lowsharp=0;light_level_shadows_lowsharp=0;version=3;format=jpg;jpeg=94;proc=1;resizeFolder=0;resizeWidthFolder=2400";
-                            sr.WriteLine(toWrite);
+                            sw.WriteLine(toWrite);
                         }
                     }
                     else
                     {
                         // Stays null when the file is empty or its first line cannot be read,
                         // which triggers rewriting the defaults below.
-                        List<String> settingsPP = null; 
+                        List<String> settings = null; 
                         using (StreamReader sr = new StreamReader(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini"))
                         {
                             try
                             {
-                                settingsPP = sr.ReadLine().Split(';').ToList();
+                                settings = sr.ReadLine().Split(';').ToList();
                                 // An entry without "=" throws IndexOutOfRange here; the catch
-                                // leaves proc as it was, but settingsPP is already assigned, so
+                                // leaves proc as it was, but settings is already assigned, so
                                 // the file is not rewritten.
-                                if (settingsPP.Where(x => x.Split('=')[0] == "proc" && x.Split('=')[1] == "0").Count() > 0)
+                                if (settings.Where(x => x.Split('=')[0] == "proc" && x.Split('=')[1] == "0").Count() > 0)
                                 {
                                     proc = false;
                                 }                                
                             } catch (Exception) { }
                         }
 
-                        if (settingsPP == null)
+                        if (settings == null)
                         {
-                            using (StreamWriter sr = new StreamWriter(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini", false))
+                            using (StreamWriter sw = new StreamWriter(tmpPathFolder + separator + "TorvavikSettingsDefinitiveVersion.ini", false))
                             {
                                 String toWrite = "original=1;denoise=0;level_shadows=1;denoise_level_shadows=0;denoise_level_shadows_lowsharp=1;denoise_level_shadows_highsharp=0;light_level_shadows=1;light_denoise_level_shadows=0;light_denoise_level_shadows_lowsharp=1;light_denoise_level_shadows_highsharp=0;denoise_level_redeye_lowsharp=1;denoise_level_redeye_highsharp=0;light_denoise_level_redeye_lowsharp=1;light_denoise_level_redeye_highsharp=0;level_shadows_lowsharp=0;light_level_shadows_lowsharp=0;version=3;format=jpg;jpeg=94;proc=1;resizeFolder=0;resizeWidthFolder=2400";
-                                sr.WriteLine(toWrite);
-                                settingsPP = toWrite.Split(';').ToList();
+                                sw.WriteLine(toWrite);
+                                settings = toWrite.Split(';').ToList();
                             }
                         }
                     }
@@ -200,10 +200,10 @@ namespace EqualizeImageTool
                     {
                         // WebP goes through Imazen.WebP from the whole file in memory; the size
                         // argument is the byte count of that buffer.
-                        SimpleDecoder d = new SimpleDecoder();
-                        var b = System.IO.File.ReadAllBytes(fileName);
-                        long size = b.Length;
-                        originalImage = d.DecodeFromBytes(b, size);
+                        SimpleDecoder decoder = new SimpleDecoder();
+                        var bytes = System.IO.File.ReadAllBytes(fileName);
+                        long size = bytes.Length;
+                        originalImage = decoder.DecodeFromBytes(bytes, size);
                         originalImage.Save(tmpPathFolder + separator + Path.GetFileNameWithoutExtension(fileName) + "_fromraw.bmp");
                         fileName = tmpPathFolder + separator + Path.GetFileNameWithoutExtension(fileName) + "_fromraw.bmp";
                     }
@@ -334,11 +334,11 @@ namespace EqualizeImageTool
                 // drawn inside the control; the R1 fields store that rectangle for later
                 // coordinate mapping. It must run after the new image is assigned so it reflects
                 // the new size.
-                var result1 = GetImageRectangle();
-                XR1 = result1.X;
-                YR1 = result1.Y;
-                WR1 = result1.Width;
-                HR1 = result1.Height;
+                var imageRect = GetImageRectangle();
+                XR1 = imageRect.X;
+                YR1 = imageRect.Y;
+                WR1 = imageRect.Width;
+                HR1 = imageRect.Height;
                 // Resets all editing state so filters, comparison views and transforms from the
                 // previous image do not apply to the new one.
                 isApply = false;
