@@ -202,8 +202,7 @@ namespace EqualizeImageTool
                         // argument is the byte count of that buffer.
                         SimpleDecoder decoder = new SimpleDecoder();
                         var bytes = System.IO.File.ReadAllBytes(fileName);
-                        long size = bytes.Length;
-                        originalImage = decoder.DecodeFromBytes(bytes, size);
+                        originalImage = decoder.DecodeFromBytes(bytes, bytes.Length);
                         originalImage.Save(tmpPathFolder + separator + Path.GetFileNameWithoutExtension(fileName) + "_fromraw.bmp");
                         fileName = tmpPathFolder + separator + Path.GetFileNameWithoutExtension(fileName) + "_fromraw.bmp";
                     }
