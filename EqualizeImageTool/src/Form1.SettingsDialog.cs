@@ -30,18 +30,18 @@ namespace EqualizeImageTool
                 // The default folder is "TorvaVikTemp" under the user's Personal (Documents)
                 // folder. It is used only when no TempPath is configured.
                 string def = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + sep + "TorvaVikTemp";
-                string trace = (string.IsNullOrWhiteSpace(System.Configuration.ConfigurationManager.AppSettings["TempPath"]) ? def : System.Configuration.ConfigurationManager.AppSettings["TempPath"].Trim());
+                string tempPath = (string.IsNullOrWhiteSpace(System.Configuration.ConfigurationManager.AppSettings["TempPath"]) ? def : System.Configuration.ConfigurationManager.AppSettings["TempPath"].Trim());
                 // When the file does not exist, this branch only writes the defaults. The dialog's
                 // controls then keep the values set in the designer, and the language block below
                 // still runs.
-                if (!File.Exists(trace + sep + "TorvavikSettingsDefinitiveVersion.ini"))
+                if (!File.Exists(tempPath + sep + "TorvavikSettingsDefinitiveVersion.ini"))
                 {
-                    using (StreamWriter writertxt = new StreamWriter(trace + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
+                    using (StreamWriter writertxt = new StreamWriter(tempPath + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
                     {
                         // The whole file is one line of key=value pairs joined by ';'. The reader
                         // below reads only the first line, so the pairs must stay on a single
                         // line. Keys are matched exactly and are case-sensitive.
-                        string ogg = "original=1"
+                        string defaultLine = "original=1"
                         + ";"
                         + "denoise=0"
                         + ";"
@@ -84,7 +84,7 @@ namespace EqualizeImageTool
                         + "resizeFolder=0"
                         + ";"
                         + "resizeWidthFolder=2400";
-                        writertxt.WriteLine(ogg);
+                        writertxt.WriteLine(defaultLine);
                     }
                 }
                 else
@@ -92,7 +92,7 @@ namespace EqualizeImageTool
                     // It stays null unless the first line was read and split. The null check below
                     // uses this as the signal to rewrite the file.
                     List<string> setts = null;
-                    using (StreamReader readertxt = new StreamReader(trace + sep + "TorvavikSettingsDefinitiveVersion.ini"))
+                    using (StreamReader readertxt = new StreamReader(tempPath + sep + "TorvavikSettingsDefinitiveVersion.ini"))
                     {
                         try
                         {
@@ -108,12 +108,12 @@ namespace EqualizeImageTool
                     // overwritten with the same default line used when the file is missing.
                     if (setts == null)
                     {
-                        using (StreamWriter writertxt = new StreamWriter(trace + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
+                        using (StreamWriter writertxt = new StreamWriter(tempPath + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
                         {
                             // This default line is kept identical to the one written when the file
                             // is missing. If a key is added or changed here, change it there too,
                             // and also in the local defaults below.
-                            string ogg = "original=1"
+                            string defaultLine = "original=1"
                             + ";"
                             + "denoise=0"
                             + ";"
@@ -156,10 +156,10 @@ namespace EqualizeImageTool
                             + "resizeFolder=0"
                             + ";"
                             + "resizeWidthFolder=2400";
-                            writertxt.WriteLine(ogg);
+                            writertxt.WriteLine(defaultLine);
                             // The list is rebuilt from the string just written. The parsing below
                             // then sees exactly the defaults, with no need to read the file again.
-                            setts = ogg.Split(';').ToList();
+                            setts = defaultLine.Split(';').ToList();
                         }
                     }
                     // These locals start at the same values as the default line. Each check below
@@ -265,16 +265,16 @@ namespace EqualizeImageTool
                     // Only trimmed values "1", "2" or "3" are accepted, and the first such entry
                     // is used. Anything else keeps version 3, which selects the "both" option
                     // below.
-                    string vv = setts.Where(x => x.Split('=')[0] == "version" && (x.Split('=')[1].Trim() == "1" || x.Split('=')[1].Trim() == "2" || x.Split('=')[1].Trim() == "3")).Select(y => y.Split('=')[1].Trim()).FirstOrDefault();
-                    if (!string.IsNullOrWhiteSpace(vv))
+                    string version = setts.Where(x => x.Split('=')[0] == "version" && (x.Split('=')[1].Trim() == "1" || x.Split('=')[1].Trim() == "2" || x.Split('=')[1].Trim() == "3")).Select(y => y.Split('=')[1].Trim()).FirstOrDefault();
+                    if (!string.IsNullOrWhiteSpace(version))
                     {
-                        vers = vv.Trim();
+                        vers = version.Trim();
                     }
                     string jpegcomp = setts.Where(x => x.Split('=')[0] == "jpeg").Select(y => y.Split('=')[1].Trim()).FirstOrDefault();
                     // NumberStyles.None accepts digits only, with no sign, spaces or group
                     // separators. For example, "94" parses, but "-5", "+90" and "1,000" are
                     // rejected, and 94 is kept.
-                    if (!string.IsNullOrWhiteSpace(jpegcomp)) { int cc = 0; if (int.TryParse(jpegcomp.Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out cc)) { jpgCompression = cc; } }
+                    if (!string.IsNullOrWhiteSpace(jpegcomp)) { int parsed = 0; if (int.TryParse(jpegcomp.Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out parsed)) { jpgCompression = parsed; } }
                     // The first "format" entry is used. It is compared case-insensitively, so
                     // "PNG" selects png. Any value other than bmp or png falls back to jpg.
                     string format = setts.Where(x => x.Split('=')[0] == "format").Select(y => y.Split('=')[1].Trim()).FirstOrDefault();
@@ -289,7 +289,7 @@ namespace EqualizeImageTool
                     string wdt = setts.Where(x => x.Split('=')[0] == "resizeWidthFolder").Select(y => y.Split('=')[1].Trim()).FirstOrDefault();
                     // This uses the same digits-only parse as the jpeg quality. "2400" is
                     // accepted, but "2 400" or "2400px" keeps the default width of 2400.
-                    if (!string.IsNullOrWhiteSpace(wdt)) { int cc = 0; if (int.TryParse(wdt.Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out cc)) { width = cc; } }
+                    if (!string.IsNullOrWhiteSpace(wdt)) { int parsed = 0; if (int.TryParse(wdt.Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out parsed)) { width = parsed; } }
                     // The checkbox numbers do not follow the order of the keys. For example,
                     // checkBox6 is denoise, checkBox2 is level_shadows, checkBox11 is resize, and
                     // checkBox16/17 are the two level_shadows_lowsharp variants. Keep this mapping
@@ -449,14 +449,14 @@ namespace EqualizeImageTool
                     // A tooltip set on the panel alone does not show while the pointer is over a
                     // child control.
                     Panel panF = (Panel)set.Controls["panel2"];
-                    RadioButton ti = (RadioButton)panF.Controls["radioButtonJpg"];
-                    RadioButton ti2 = (RadioButton)panF.Controls["radioButtonBmp"];
-                    RadioButton ti3 = (RadioButton)panF.Controls["radioButtonPng"];
+                    RadioButton jpgButton = (RadioButton)panF.Controls["radioButtonJpg"];
+                    RadioButton bmpButton = (RadioButton)panF.Controls["radioButtonBmp"];
+                    RadioButton pngButton = (RadioButton)panF.Controls["radioButtonPng"];
                     set.toolTipFormat.SetToolTip(outImTit, tipFormatIta);
                     set.toolTipFormat.SetToolTip(panF, tipFormatIta);
-                    set.toolTipFormat.SetToolTip(ti, tipFormatIta);
-                    set.toolTipFormat.SetToolTip(ti2, tipFormatIta);
-                    set.toolTipFormat.SetToolTip(ti3, tipFormatIta);
+                    set.toolTipFormat.SetToolTip(jpgButton, tipFormatIta);
+                    set.toolTipFormat.SetToolTip(bmpButton, tipFormatIta);
+                    set.toolTipFormat.SetToolTip(pngButton, tipFormatIta);
                     set.formTitleBarControl1.Title = "Settaggi";
                 }
                 else
@@ -509,14 +509,14 @@ namespace EqualizeImageTool
                     Label outImTit = (Label)set.Controls["outputimage"];
                     outImTit.Text = "Output format";
                     Panel panF = (Panel)set.Controls["panel2"];
-                    RadioButton ti = (RadioButton)panF.Controls["radioButtonJpg"];
-                    RadioButton ti2 = (RadioButton)panF.Controls["radioButtonBmp"];
-                    RadioButton ti3 = (RadioButton)panF.Controls["radioButtonPng"];
+                    RadioButton jpgButton = (RadioButton)panF.Controls["radioButtonJpg"];
+                    RadioButton bmpButton = (RadioButton)panF.Controls["radioButtonBmp"];
+                    RadioButton pngButton = (RadioButton)panF.Controls["radioButtonPng"];
                     set.toolTipFormat.SetToolTip(outImTit, tipFormat);
                     set.toolTipFormat.SetToolTip(panF, tipFormat);
-                    set.toolTipFormat.SetToolTip(ti, tipFormat);
-                    set.toolTipFormat.SetToolTip(ti2, tipFormat);
-                    set.toolTipFormat.SetToolTip(ti3, tipFormat);
+                    set.toolTipFormat.SetToolTip(jpgButton, tipFormat);
+                    set.toolTipFormat.SetToolTip(bmpButton, tipFormat);
+                    set.toolTipFormat.SetToolTip(pngButton, tipFormat);
                     set.formTitleBarControl1.Title = "Settings";
                 }
                 // The dialog is shown modally, so this handler returns only after the dialog
