@@ -57,8 +57,8 @@ namespace EqualizeImageTool
         {
             string sep = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["Separator"]) ? "/" : ConfigurationManager.AppSettings["Separator"].Trim();
             string def = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + sep + "TorvaVikTemp";
-            string trace = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["TempPath"]) ? def : ConfigurationManager.AppSettings["TempPath"].Trim();
-            using (StreamWriter writertxt = new StreamWriter(trace + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
+            string tempPath = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["TempPath"]) ? def : ConfigurationManager.AppSettings["TempPath"].Trim();
+            using (StreamWriter writertxt = new StreamWriter(tempPath + sep + "TorvavikSettingsDefinitiveVersion.ini", false))
             {
                 writertxt.WriteLine(string.Join(";", DefaultLine.Split(';').Select(x => x.Split('=')[0]).Select(k => k + "=" + ControlValue(k))));
             }
