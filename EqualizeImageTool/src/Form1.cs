@@ -114,7 +114,7 @@ public partial class Form1 : Form
 				originalImageStream.Close();
 
 				// red eyes correction
-				bool isrededitApplied = false;
+				bool redEyesApplied = false;
 				if (redeyecheckbox.Checked)
 				{
 
@@ -127,8 +127,8 @@ public partial class Form1 : Form
 					ProcessStartInfo info = new ProcessStartInfo();
 					info.FileName = "equalizer"+separator+"RedEye.exe";
 
-					string redirediting = Path.GetDirectoryName(imagetofilter) + separator + Path.GetFileNameWithoutExtension(imagetofilter) + "_redeyes.bmp";
-					info.Arguments = "\"" + imagetofilter + "\" \"" + redirediting + "\" "+numericUpDownRedEyes.Value.ToString(CultureInfo.InvariantCulture);
+					string redEyesFile = Path.GetDirectoryName(imagetofilter) + separator + Path.GetFileNameWithoutExtension(imagetofilter) + "_redeyes.bmp";
+					info.Arguments = "\"" + imagetofilter + "\" \"" + redEyesFile + "\" "+numericUpDownRedEyes.Value.ToString(CultureInfo.InvariantCulture);
 					info.CreateNoWindow = true;
 					info.UseShellExecute = false;
 					// Output is redirected only in debug mode; otherwise StandardError and
@@ -158,10 +158,10 @@ public partial class Form1 : Form
 					// The red-eye result is used only if the tool wrote its output file; if not,
 					// equalization proceeds on the plain resized image and nothing extra is
 					// deleted.
-					if (File.Exists(redirediting))
+					if (File.Exists(redEyesFile))
 					{
-						imagetofilter = redirediting;
-						isrededitApplied = true;
+						imagetofilter = redEyesFile;
+						redEyesApplied = true;
 					}
 				}
 
@@ -172,7 +172,7 @@ public partial class Form1 : Form
 				}
 
 				// Run process filter to enhace the image
-				string originalCVS = imagetofilter;
+				string equalizerInput = imagetofilter;
 				// The argument list is positional: input path, then HDR flag, shadow, autolevel
 				// flag and value, a fixed 0, spatial 6, manual flag, hue, saturation, brightness,
 				// contrast, gamma flag, highlight flag, two highlight values, autolevel mode,
@@ -189,12 +189,12 @@ public partial class Form1 : Form
 					arguments += " 0";
 
 				// set shadow
-				string textBoxShadow = "0.5";
+				string shadow = "0.5";
 				// A decimal's invariant string is never blank, so the control value always
 				// replaces the default here and in the similar checks below.
 				if (!string.IsNullOrWhiteSpace(numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxShadow = numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxShadow;
+					shadow = numericUpDownShadow.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + shadow;
 
 				// set autolevel
 				if (autolevel.Checked)
@@ -202,28 +202,28 @@ public partial class Form1 : Form
 				else
 					arguments += " 0";
 
-				string textBoxAutoLevel = "1.0";
+				string autoLevelValue = "1.0";
 				if (!string.IsNullOrWhiteSpace(numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxAutoLevel = numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxAutoLevel;
+					autoLevelValue = numericUpDownAutoLevel.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + autoLevelValue;
 
 				arguments += " 0";
 
-				string textBoxSpatial = "6";
-				arguments += " " + textBoxSpatial;
+				string spatial = "6";
+				arguments += " " + spatial;
 
 				if (manualChk.Checked)
 					arguments += " 1";
 				else
 					arguments += " 0";
 
-				string textBoxHue = huenumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxSat = satnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxBri = brightnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
-				string textBoxCont = contUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string hue = huenumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string saturation = satnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string brightness = brightnumericUpDown.Value.ToString(CultureInfo.InvariantCulture);
+				string contrast = contUpDown.Value.ToString(CultureInfo.InvariantCulture);
 
-				arguments += " " + textBoxHue + " " + textBoxSat + " " + textBoxBri + " " +
-					textBoxCont;
+				arguments += " " + hue + " " + saturation + " " + brightness + " " +
+					contrast;
 
 				if (checkBoxgamma.Checked)
 					arguments += " 1";
@@ -235,15 +235,15 @@ public partial class Form1 : Form
 				else
 					arguments += " 0";
 
-				string textBoxHighL = "75";
+				string highlight = "75";
 				if (!string.IsNullOrWhiteSpace(numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxHighL = numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxHighL;
+					highlight = numericUpDownHighLight.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + highlight;
 
-				string textBoxHighL2 = "265";
+				string highlight2 = "265";
 				if (!string.IsNullOrWhiteSpace(numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture)))
-					textBoxHighL2 = numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture);
-				arguments += " " + textBoxHighL2;
+					highlight2 = numericUpDownHighlight2.Value.ToString(CultureInfo.InvariantCulture);
+				arguments += " " + highlight2;
 				// Autolevel mode is 2, 3 or 4 for the matching radio buttons, and 1 otherwise.
 				if (radioButtonAutolevels2.Checked)
 					arguments += " 2";
@@ -258,7 +258,7 @@ public partial class Form1 : Form
 				arguments += " \"" + imagetofilter + "\"";
 				arguments += " " + width.ToString() + " " + height.ToString();
 				// The input path is quoted and comes first, ahead of the option list built above.
-				infoAvisynth.Arguments = "\"" + originalCVS + "\"" + arguments;
+				infoAvisynth.Arguments = "\"" + equalizerInput + "\"" + arguments;
 
 
 				infoAvisynth.CreateNoWindow = true;
@@ -321,9 +321,9 @@ public partial class Form1 : Form
 					// finished result.
 					File.Delete(todelete);
 					File.Delete(fileBitmap);
-					if (isrededitApplied)
+					if (redEyesApplied)
 					{
-						// imagetofilter points at the red-eye file only when isrededitApplied is
+						// imagetofilter points at the red-eye file only when redEyesApplied is
 						// set, so the resized file is never deleted twice.
 						File.Delete(imagetofilter);
 					}
@@ -796,12 +796,12 @@ public partial class Form1 : Form
 			if (radioButtonIta.Checked)
 			{
 				File.WriteAllText(parentDirectoryTool + separator + "leggimi.txt", textToWrite);
-				Process myProcess = Process.Start(parentDirectoryTool + separator + "leggimi.txt");
+				Process.Start(parentDirectoryTool + separator + "leggimi.txt");
 			}
 			else
 			{
 				File.WriteAllText(parentDirectoryTool + separator + "readme.txt", textToWrite);
-				Process myProcess = Process.Start(parentDirectoryTool + separator + "readme.txt");
+				Process.Start(parentDirectoryTool + separator + "readme.txt");
 			}
 		}
 		catch (Exception exp)
@@ -817,29 +817,29 @@ public partial class Form1 : Form
 	/// async void returns at once, so a caller cannot await completion. Opacity steps by 0.05 every
 	/// interval ms, about 20 steps, or 1.6 s at the default 80.
 	/// </summary>
-	async void FadeIn(Form o, int interval = 80)
+	async void FadeIn(Form form, int interval = 80)
 	{
 		//Object is not fully invisible. Fade it in
-		while (o.Opacity < 1.0)
+		while (form.Opacity < 1.0)
 		{
 			await Task.Delay(interval);
-			o.Opacity += 0.05;
+			form.Opacity += 0.05;
 		}
 		// Floating-point steps may overshoot, so the final value is set exactly.
-		o.Opacity = 1; //make fully visible      
+		form.Opacity = 1; //make fully visible      
 	}
 
 	//Fade out
-	async void FadeOut(Form o, int interval = 80)
+	async void FadeOut(Form form, int interval = 80)
 	{
 		//Object is fully visible. Fade it out
-		while (o.Opacity > 0.0)
+		while (form.Opacity > 0.0)
 		{
 			await Task.Delay(interval);
-			o.Opacity -= 0.05;
+			form.Opacity -= 0.05;
 		}
 		// The same clamp applies when fading out.
-		o.Opacity = 0; //make fully invisible      
+		form.Opacity = 0; //make fully invisible      
 	}
 
 	public Cropper.CropRectangle rect;
