@@ -70,7 +70,7 @@ namespace EqualizeImageTool
     {
         // The class receives wParam and lParam when a control on the
         // dialog is clicked.
-        private const int CDN_FILEOK = unchecked((int)(-606));
+        private const int CDN_FILEOK = -606;
 
         [StructLayout(LayoutKind.Sequential)]
         private struct NMHDR
@@ -229,17 +229,17 @@ namespace EqualizeImageTool
                         // the mean value from the screens dimensions and the dialog dimensions
                         // added with some value
 
-                        int cxNew = (screen.Right + screen.Left - (((int)rdlg.Right) - ((int)rdlg.Left))) / 2;
+                        int cxNew = (screen.Right + screen.Left - (rdlg.Right - rdlg.Left)) / 2;
                         // The dialog is centred on the screen that held the active form. The left
                         // edge is (screen.Left + screen.Right - dialog width) / 2. For example, a
                         // screen from 0 to 1920 with a 800-wide dialog gives 560. The top edge is
                         // worked out the same way.
-                        int cyNew = (screen.Bottom + screen.Top - (((int)rdlg.Bottom) - ((int)rdlg.Top))) / 2;
+                        int cyNew = (screen.Bottom + screen.Top - (rdlg.Bottom - rdlg.Top)) / 2;
 
                         // The height grows by 32 pixels to make room for the quality, width and
                         // size controls placed below the existing ones. The width is kept as it
                         // is.
-                        SetWindowPos(dlgHandle, 0, cxNew, cyNew, (((int)rdlg.Right) - ((int)rdlg.Left)), (((int)rdlg.Bottom) - ((int)rdlg.Top)) + 32, SWP_NOZORDER);
+                        SetWindowPos(dlgHandle, 0, cxNew, cyNew, rdlg.Right - rdlg.Left, (rdlg.Bottom - rdlg.Top) + 32, SWP_NOZORDER);
 
                         int cb = GetDlgItem(dlgHandle, 1089);
                         RECT rcb = new RECT();
@@ -382,8 +382,8 @@ namespace EqualizeImageTool
                             sy -= yShift;
 
                             //moltiplier for pixel manipulation upscaling or downscaling
-                            double fW = (double)_xShiftMax / (double)imgWidth;
-                            double fH = (double)_yShiftMax / (double)imgHeight;
+                            double fW = (double)_xShiftMax / imgWidth;
+                            double fH = (double)_yShiftMax / imgHeight;
 
                             ex = form1.MyRound(sx * fW);
                             ey = form1.MyRound(sy * fH);
