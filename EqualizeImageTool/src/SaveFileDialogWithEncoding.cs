@@ -345,7 +345,6 @@ namespace EqualizeImageTool
                         //if selection completely covers the picture, ease the export and its calculus in crop's cases
                         if (form1.rect != null)
                         {
-                            PictureBox pictureBox1 = (PictureBox)(form1.Controls["pictureBox1"]);
                             // GetImageRectangle gives where and how large the image is drawn inside
                             // the control, which is needed to map the selection back to image
                             // pixels.
