@@ -110,11 +110,11 @@ namespace EqualizeImageTool
                 checkBoxgamma.Checked = false;
                 checkBoxHighlight.Checked = false;
                 huenumericUpDown.Value = 0;
-                satnumericUpDown.Value = (decimal)1.0;
-                brightnumericUpDown.Value = (decimal)0;
-                contUpDown.Value = (decimal)1.0;
-                numericUpDownShadow.Value = (decimal)0.5;
-                numericUpDownAutoLevel.Value = (decimal)1;
+                satnumericUpDown.Value = 1m;
+                brightnumericUpDown.Value = 0;
+                contUpDown.Value = 1m;
+                numericUpDownShadow.Value = 0.5m;
+                numericUpDownAutoLevel.Value = 1;
                 // These panels are disabled because the options they hold are turned off in this
                 // preset. panel13 stays enabled because deblur is on.
                 panel2.Enabled = false;
@@ -122,7 +122,7 @@ namespace EqualizeImageTool
                 panel3.Enabled = false;
                 panel4.Enabled = false;
                 panel11.Enabled = false;
-                numericUpDownRedEyes.Value = (decimal)1.9;
+                numericUpDownRedEyes.Value = 1.9m;
                 numericUpDownHighLight.Value = 75;
                 numericUpDownHighlight2.Value = 265;
                 numericUpDownDeblur.Value = 12;
