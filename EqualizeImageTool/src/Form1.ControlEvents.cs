@@ -189,8 +189,8 @@ namespace EqualizeImageTool
                                 int rectX = rect.rect.X - XR1;
                                 int rectY = rect.rect.Y - YR1;
 
-                                double ratioX = (double)imageWidth / (double)WR1;
-                                double ratioY = (double)imageHeight / (double)HR1;
+                                double ratioX = (double)imageWidth / WR1;
+                                double ratioY = (double)imageHeight / HR1;
 
                                 int cropX = (int)(rectX * ratioX);
                                 int cropY = (int)(rectY * ratioY);
@@ -867,7 +867,7 @@ namespace EqualizeImageTool
         /// </summary>
         private void SetTooltip(DrawToolTipEventArgs e)
         {
-            using Font ft = new Font("Segoe UI", (float)8.75);
+            using Font ft = new Font("Segoe UI", 8.75f);
             e.DrawBackground();
             e.DrawBorder();
             e.Graphics.DrawString(e.ToolTipText, ft, Brushes.Black, new PointF(2, 2));
