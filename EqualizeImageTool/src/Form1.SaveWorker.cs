@@ -190,8 +190,7 @@ namespace EqualizeImageTool
                             // GetImageRectangle gives the
                             // area where the zoomed image is actually drawn, so the selection can
                             // be mapped onto the picture.
-                            var ImageRectangle = GetImageRectangle();
-                            Rectangle bounds = (Rectangle)ImageRectangle;
+                            Rectangle bounds = GetImageRectangle();
                             XR1 = bounds.X;
                             YR1 = bounds.Y;
                             WR1 = bounds.Width;
@@ -524,8 +523,7 @@ namespace EqualizeImageTool
                 bool iscompleteimage2 = false;
                 if (rect != null)
                 {               
-                    var ImageRectangle = GetImageRectangle();
-                    Rectangle bounds = (Rectangle)ImageRectangle;
+                    Rectangle bounds = GetImageRectangle();
                     XR1 = bounds.X;
                     YR1 = bounds.Y;
                     WR1 = bounds.Width;
