@@ -221,8 +221,8 @@ namespace EqualizeImageTool
                             //adatto le dimensioni della zoomed image nella dimensione effettiva foto
                             double whFactor = (double)iw1 / WR1;
                             double hwFactor = (double)ih1 / HR1;
-                            newx = MyRound((double)r1x * whFactor) - trimm;
-                            newy = MyRound((double)r1y * hwFactor) - trimm2;
+                            newx = MyRound(r1x * whFactor) - trimm;
+                            newy = MyRound(r1y * hwFactor) - trimm2;
                             neww = MyRound((rw) * whFactor);
                             // The height follows the selection's aspect ratio from the scaled
                             // width, not hwFactor. Example: rw=200, rh=100, neww=800 gives
@@ -547,10 +547,10 @@ namespace EqualizeImageTool
                     //adatto le dimensioni della zoomed image nella dimensione effettiva foto
                     double whFactor = (double)iw1 / WR1;
                     double hwFactor = (double)ih1 / HR1;
-                    newx2 = MyRound((double)r1x * whFactor) - trimm;
-                    newy2 = MyRound((double)r1y * hwFactor) - trimm2;
+                    newx2 = MyRound(r1x * whFactor) - trimm;
+                    newy2 = MyRound(r1y * hwFactor) - trimm2;
                     
-                    neww2 = MyRound(((double)rw) * whFactor);
+                    neww2 = MyRound(rw * whFactor);
                     // Same aspect-ratio rule as the upload crop, but measured against the local
                     // BMP size.
                     newh2 = MyRound((double)rh * neww2 / rw);
