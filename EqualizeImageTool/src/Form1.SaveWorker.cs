@@ -219,13 +219,13 @@ namespace EqualizeImageTool
                             int trimm = 0;
                             int trimm2 = 0;
                             //adatto le dimensioni della zoomed image nella dimensione effettiva foto
-                            double whFactor = (double)iw1 / WR1;
-                            double hwFactor = (double)ih1 / HR1;
-                            newx = MyRound(r1x * whFactor) - trimm;
-                            newy = MyRound(r1y * hwFactor) - trimm2;
-                            neww = MyRound((rw) * whFactor);
+                            double widthFactor = (double)iw1 / WR1;
+                            double heightFactor = (double)ih1 / HR1;
+                            newx = MyRound(r1x * widthFactor) - trimm;
+                            newy = MyRound(r1y * heightFactor) - trimm2;
+                            neww = MyRound((rw) * widthFactor);
                             // The height follows the selection's aspect ratio from the scaled
-                            // width, not hwFactor. Example: rw=200, rh=100, neww=800 gives
+                            // width, not heightFactor. Example: rw=200, rh=100, neww=800 gives
                             // newh=400.
                             newh = MyRound((double)rh * neww / rw);                       
                             newx = offCRx + newx;
@@ -545,12 +545,12 @@ namespace EqualizeImageTool
                     int trimm = 0;
                     int trimm2 = 0;
                     //adatto le dimensioni della zoomed image nella dimensione effettiva foto
-                    double whFactor = (double)iw1 / WR1;
-                    double hwFactor = (double)ih1 / HR1;
-                    newx2 = MyRound(r1x * whFactor) - trimm;
-                    newy2 = MyRound(r1y * hwFactor) - trimm2;
+                    double widthFactor = (double)iw1 / WR1;
+                    double heightFactor = (double)ih1 / HR1;
+                    newx2 = MyRound(r1x * widthFactor) - trimm;
+                    newy2 = MyRound(r1y * heightFactor) - trimm2;
                     
-                    neww2 = MyRound(rw * whFactor);
+                    neww2 = MyRound(rw * widthFactor);
                     // Same aspect-ratio rule as the upload crop, but measured against the local
                     // BMP size.
                     newh2 = MyRound((double)rh * neww2 / rw);
