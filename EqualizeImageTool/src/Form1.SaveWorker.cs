@@ -82,7 +82,7 @@ namespace EqualizeImageTool
                 int.TryParse(ConfigurationManager.AppSettings["deblurPro"], out deblurPro);
                 // Both the online and the local branch read from the originally opened file, never
                 // from an earlier result.
-                string tempRemoveBlurFilename = openFile.FileName;
+                string sourceFileName = openFile.FileName;
                 // deblurPro 0 means the online service does the blur removal. Values 1 and 2
                 // select a local helper further down.
                 if (checkBoxDeblur.Checked && deblurPro == 0)
@@ -440,7 +440,7 @@ namespace EqualizeImageTool
                         }
                     }
                 }              
-                FileStream fs = new System.IO.FileStream(tempRemoveBlurFilename, FileMode.Open, FileAccess.Read);
+                FileStream fs = new System.IO.FileStream(sourceFileName, FileMode.Open, FileAccess.Read);
                 Image im = Image.FromStream(fs);
                 //Ruota Foto in base ad informazioni interne
                 PropertyItem[] propItems4 = im.PropertyItems;
