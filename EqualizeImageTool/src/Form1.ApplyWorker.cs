@@ -218,13 +218,13 @@ namespace EqualizeImageTool
                 removeCrop();
                 // GetImageRectangle gives the area the image occupies inside the control after zoom and
                 // letterboxing.
-                Rectangle rect = GetImageRectangle();
+                Rectangle imageRect = GetImageRectangle();
                 // The displayed image rectangle is stored so that later crop selection works in
                 // the coordinates of the flipped image rather than the old layout.
-                this.XR1 = rect.X;
-                this.YR1 = rect.Y;
-                this.WR1 = rect.Width;
-                this.HR1 = rect.Height;
+                this.XR1 = imageRect.X;
+                this.YR1 = imageRect.Y;
+                this.WR1 = imageRect.Width;
+                this.HR1 = imageRect.Height;
                 if (this.radioButtonIta.Checked)
                 {
                     cButtonCrop.Text = "Croppa";
@@ -282,11 +282,11 @@ namespace EqualizeImageTool
                 // Clearing the crop here and then reading the image rectangle again follows the
                 // same order, and for the same reasons, as the vertical flip handler.
                 removeCrop();
-                Rectangle rect = GetImageRectangle();
-                this.XR1 = rect.X;
-                this.YR1 = rect.Y;
-                this.WR1 = rect.Width;
-                this.HR1 = rect.Height;
+                Rectangle imageRect = GetImageRectangle();
+                this.XR1 = imageRect.X;
+                this.YR1 = imageRect.Y;
+                this.WR1 = imageRect.Width;
+                this.HR1 = imageRect.Height;
                 if (this.radioButtonIta.Checked)
                 {
                     cButtonCrop.Text = "Croppa";
