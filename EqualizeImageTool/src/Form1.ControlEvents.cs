@@ -402,12 +402,12 @@ namespace EqualizeImageTool
 
                 // After the rotation the image aspect changes, so the displayed image rectangle is
                 // read again for later crop coordinate mapping.
-                Rectangle ima = GetImageRectangle();
+                Rectangle imageRect = GetImageRectangle();
 
-                XR1 = ima.X;
-                YR1 = ima.Y;
-                WR1 = ima.Width;
-                HR1 = ima.Height;
+                XR1 = imageRect.X;
+                YR1 = imageRect.Y;
+                WR1 = imageRect.Width;
+                HR1 = imageRect.Height;
 
                 // The crop button label is reset because removeCrop cancels any crop in progress.
                 // The Italian radio button decides the language.
