@@ -1024,11 +1024,11 @@ namespace EqualizeImageTool
         {
             if (this.WindowState == FormWindowState.Minimized)
             {
-                Form fm = Application.OpenForms["SettingsForm"];
-                Form fm3 = Application.OpenForms["OpenUrlForm"];
+                Form settingsForm = Application.OpenForms["SettingsForm"];
+                Form openUrlForm = Application.OpenForms["OpenUrlForm"];
 
-                if (fm != null) { fm.Close(); }
-                if (fm3 != null) { fm3.Close(); }
+                if (settingsForm != null) { settingsForm.Close(); }
+                if (openUrlForm != null) { openUrlForm.Close(); }
             }
         }
 
