@@ -189,8 +189,8 @@ namespace EqualizeImageTool
                                 int rectX = rect.rect.X - XR1;
                                 int rectY = rect.rect.Y - YR1;
 
-                                double ratioX = (double)imageWidth / (double)WR1;
-                                double ratioY = (double)imageHeight / (double)HR1;
+                                double ratioX = (double)imageWidth / WR1;
+                                double ratioY = (double)imageHeight / HR1;
 
                                 int cropX = (int)(rectX * ratioX);
                                 int cropY = (int)(rectY * ratioY);
@@ -402,12 +402,12 @@ namespace EqualizeImageTool
 
                 // After the rotation the image aspect changes, so the displayed image rectangle is
                 // read again for later crop coordinate mapping.
-                Rectangle ima = GetImageRectangle();
+                Rectangle imageRect = GetImageRectangle();
 
-                XR1 = ima.X;
-                YR1 = ima.Y;
-                WR1 = ima.Width;
-                HR1 = ima.Height;
+                XR1 = imageRect.X;
+                YR1 = imageRect.Y;
+                WR1 = imageRect.Width;
+                HR1 = imageRect.Height;
 
                 // The crop button label is reset because removeCrop cancels any crop in progress.
                 // The Italian radio button decides the language.
@@ -867,7 +867,7 @@ namespace EqualizeImageTool
         /// </summary>
         private void SetTooltip(DrawToolTipEventArgs e)
         {
-            using Font ft = new Font("Segoe UI", (float)8.75);
+            using Font ft = new Font("Segoe UI", 8.75f);
             e.DrawBackground();
             e.DrawBorder();
             e.Graphics.DrawString(e.ToolTipText, ft, Brushes.Black, new PointF(2, 2));
@@ -1024,11 +1024,11 @@ namespace EqualizeImageTool
         {
             if (this.WindowState == FormWindowState.Minimized)
             {
-                Form fm = Application.OpenForms["SettingsForm"];
-                Form fm3 = Application.OpenForms["OpenUrlForm"];
+                Form settingsForm = Application.OpenForms["SettingsForm"];
+                Form openUrlForm = Application.OpenForms["OpenUrlForm"];
 
-                if (fm != null) { fm.Close(); }
-                if (fm3 != null) { fm3.Close(); }
+                if (settingsForm != null) { settingsForm.Close(); }
+                if (openUrlForm != null) { openUrlForm.Close(); }
             }
         }
 

@@ -82,7 +82,7 @@ namespace EqualizeImageTool
                 int.TryParse(ConfigurationManager.AppSettings["deblurPro"], out deblurPro);
                 // Both the online and the local branch read from the originally opened file, never
                 // from an earlier result.
-                string tempRemoveBlurFilename = openFile.FileName;
+                string sourceFileName = openFile.FileName;
                 // deblurPro 0 means the online service does the blur removal. Values 1 and 2
                 // select a local helper further down.
                 if (checkBoxDeblur.Checked && deblurPro == 0)
@@ -190,8 +190,7 @@ namespace EqualizeImageTool
                             // GetImageRectangle gives the
                             // area where the zoomed image is actually drawn, so the selection can
                             // be mapped onto the picture.
-                            var ImageRectangle = GetImageRectangle();
-                            Rectangle bounds = (Rectangle)ImageRectangle;
+                            Rectangle bounds = GetImageRectangle();
                             XR1 = bounds.X;
                             YR1 = bounds.Y;
                             WR1 = bounds.Width;
@@ -220,13 +219,13 @@ namespace EqualizeImageTool
                             int trimm = 0;
                             int trimm2 = 0;
                             //adatto le dimensioni della zoomed image nella dimensione effettiva foto
-                            double whFactor = (double)iw1 / WR1;
-                            double hwFactor = (double)ih1 / HR1;
-                            newx = MyRound((double)r1x * whFactor) - trimm;
-                            newy = MyRound((double)r1y * hwFactor) - trimm2;
-                            neww = MyRound((rw) * whFactor);
+                            double widthFactor = (double)iw1 / WR1;
+                            double heightFactor = (double)ih1 / HR1;
+                            newx = MyRound(r1x * widthFactor) - trimm;
+                            newy = MyRound(r1y * heightFactor) - trimm2;
+                            neww = MyRound((rw) * widthFactor);
                             // The height follows the selection's aspect ratio from the scaled
-                            // width, not hwFactor. Example: rw=200, rh=100, neww=800 gives
+                            // width, not heightFactor. Example: rw=200, rh=100, neww=800 gives
                             // newh=400.
                             newh = MyRound((double)rh * neww / rw);                       
                             newx = offCRx + newx;
@@ -441,7 +440,7 @@ namespace EqualizeImageTool
                         }
                     }
                 }              
-                FileStream fs = new System.IO.FileStream(tempRemoveBlurFilename, FileMode.Open, FileAccess.Read);
+                FileStream fs = new System.IO.FileStream(sourceFileName, FileMode.Open, FileAccess.Read);
                 Image im = Image.FromStream(fs);
                 //Ruota Foto in base ad informazioni interne
                 PropertyItem[] propItems4 = im.PropertyItems;
@@ -524,8 +523,7 @@ namespace EqualizeImageTool
                 bool iscompleteimage2 = false;
                 if (rect != null)
                 {               
-                    var ImageRectangle = GetImageRectangle();
-                    Rectangle bounds = (Rectangle)ImageRectangle;
+                    Rectangle bounds = GetImageRectangle();
                     XR1 = bounds.X;
                     YR1 = bounds.Y;
                     WR1 = bounds.Width;
@@ -547,12 +545,12 @@ namespace EqualizeImageTool
                     int trimm = 0;
                     int trimm2 = 0;
                     //adatto le dimensioni della zoomed image nella dimensione effettiva foto
-                    double whFactor = (double)iw1 / WR1;
-                    double hwFactor = (double)ih1 / HR1;
-                    newx2 = MyRound((double)r1x * whFactor) - trimm;
-                    newy2 = MyRound((double)r1y * hwFactor) - trimm2;
+                    double widthFactor = (double)iw1 / WR1;
+                    double heightFactor = (double)ih1 / HR1;
+                    newx2 = MyRound(r1x * widthFactor) - trimm;
+                    newy2 = MyRound(r1y * heightFactor) - trimm2;
                     
-                    neww2 = MyRound(((double)rw) * whFactor);
+                    neww2 = MyRound(rw * widthFactor);
                     // Same aspect-ratio rule as the upload crop, but measured against the local
                     // BMP size.
                     newh2 = MyRound((double)rh * neww2 / rw);
