@@ -592,7 +592,6 @@ public partial class Form1 : Form
 				var height = originalImage.Height;
 				if (height % 2 != 0)
 					height++;
-				originalImageStream.Close();
 				return new Size(width, height);
 			}
 			else
