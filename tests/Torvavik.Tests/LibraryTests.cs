@@ -135,7 +135,7 @@ namespace Torvavik.Tests
             string script = Path.Combine(dir, "equalizer", "ImgEqualization.exe");
             File.WriteAllText(script, "#!/bin/sh\necho \"$7\" >> \"" + dir + "/calls.txt\"\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
-            string photo = TestFiles.Photo(dir, width, height);
+            string photo = TestFiles.Photo(dir, width, height, "strengths.jpg");
 
             Assert.False(Lib.Filter(photo, version: 1, denoise: false, sharp: sharp, sharpv: sharpv, deblur: deblur, executionpath: dir + "/"));
             return File.ReadAllLines(Path.Combine(dir, "calls.txt"));
